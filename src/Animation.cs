@@ -410,9 +410,9 @@ namespace World_Destroyers
                         destinationRect.Width, destinationRect.Height), sourceRect, tempColor,
                    Angle, Origin, SpriteFX, DrawDepth);
 
-                // Copies on the opposite edges are drawn only in Normal wall mode, and only when
-                // wrapping is enabled for this animation.
-                if (Options.CurrentWallMode == GlobalVariables.GlobalWallModes.Normal && WrapAroundDraw == true)
+                // Copies on the opposite edges are drawn only in WrapAround wall mode, and only
+                // when wrapping is enabled for this animation.
+                if (Options.CurrentWallMode == Options.WallModes.WrapAround && WrapAroundDraw == true)
                 {
                     Vector2 halfDistance = new Vector2(0, 0);
                     // This is how far the rotated frame extends left and up from its origin. At 90

@@ -743,7 +743,7 @@ namespace World_Destroyers
             }
         }
 
-        public static void PlaySound(string soundName, bool isFireAndForget)
+        public static void PlaySound(string soundName, bool isFireAndForget = false)
         {
             if (isFireAndForget)
             {

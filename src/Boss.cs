@@ -381,7 +381,7 @@ namespace World_Destroyers
                 {
                     if (TurretCooldownTimer <= 0)
                     {
-                        WeaponsManager.AddProjectile((int)Projectile.Firer.ENEMY, this.Position, this.Velocity, this.TurretRotation, (int)Projectile.Type.ALIEN_SHIP_1, -1);
+                        WeaponsManager.AddProjectile((int)Projectile.Firer.ENEMY, this.Position, this.Velocity, this.TurretRotation, 101, -1);
 
                         TurretCooldownTimer = TurretFireInterval;
                     }

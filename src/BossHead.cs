@@ -146,7 +146,7 @@ namespace World_Destroyers
                     for (int i = 0; i < 5; i++)
                     {
                         WeaponsManager.AddProjectile((int)Projectile.Firer.ENEMY, this.Position, this.Velocity, ship1Orientation,
-                            (int)Projectile.Type.ALIEN_SHIP_1, -1);
+                            101, -1);
 
                         ship1Orientation += DegToRad(10);
                     }
@@ -280,7 +280,7 @@ namespace World_Destroyers
                         for (int i = 0; i < 5; i++)
                         {
                             WeaponsManager.AddMissile((int)Projectile.Firer.ENEMY, this.Position, this.Velocity, ship3Orientation,
-                                (int)Projectile.Type.ALIEN_SHIP_3, -1);
+                                104, -1);
 
                             ship3Orientation += DegToRad(45);
                         }

@@ -108,10 +108,10 @@ namespace World_Destroyers
                                 {
 
                                     // In co-op, enemy explosions always count, and type 3
-                                    // explosions hit anyone, their shooter included, from Normal
-                                    // difficulty up. In versus, a player's own explosions never
-                                    // count.
-                                    if ((coopMode == true && explosion.PlayerWhoShot == -1) || ((coopMode == false && explosion.PlayerWhoShot != player.PlayerIndex) || (coopMode == true && explosion.Type == 3 && Options.CurrentDifficulty >= Options.Difficulties.Normal)))
+                                    // explosions hit anyone, their shooter included, from
+                                    // Challenging difficulty up. In versus, a player's own
+                                    // explosions never count.
+                                    if ((coopMode == true && explosion.PlayerWhoShot == -1) || ((coopMode == false && explosion.PlayerWhoShot != player.PlayerIndex) || (coopMode == true && explosion.Type == 3 && Options.CurrentDifficulty >= Options.DifficultyModes.Challenging)))
                                     {
                                         if (CheckCollisionWraps(player.Position, explosion.Position, player.CollRadius, explosion.CollRadius))
                                         {

@@ -107,7 +107,7 @@ namespace World_Destroyers
 
             // Options.CurrentDifficulty is raised one step as soon as the prompt is built, before
             // the player accepts. Catastrophic stays at Catastrophic.
-            if (StoryValues.StoryFiles[fileSelected].Difficulty == Options.DifficultyModes.Casual)
+            if (StoryValues.StoryFiles[fileSelected].Difficulty == Options.DifficultyModes.Relaxed)
             {
                 Options.CurrentDifficulty = Options.DifficultyModes.Challenging;
                 confirmStartNewMessageBox = new MessageBoxScreen("This file is completed.  Start new story on Challenging? ", MessageBoxScreen.Size.Small);

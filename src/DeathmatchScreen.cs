@@ -127,10 +127,10 @@ namespace World_Destroyers
                 BackgroundManager.Initialize(5);
                 ParticleEffectManager.Initialize();
 
-                // Starting values depend on the mode. SpeedRound uses targetScore truncated to an
+                // Starting values depend on the mode. Deathmatch uses targetScore truncated to an
                 // int, while PointMania and BountyBrawl use 1000. Other modes keep whatever
                 // Initialize set.
-                if (Options.CurrentGameMode == Options.GameModes.SpeedRound)
+                if (Options.CurrentGameMode == Options.GameModes.Deathmatch)
                 {
                     PlayerManager.ResetPlayerValues((int)Options.targetScore);
                 }

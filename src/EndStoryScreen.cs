@@ -346,7 +346,7 @@ namespace World_Destroyers
             {
                 string textString = "";
 
-                if (Options.CurrentDifficulty == Options.DifficultyModes.Casual)
+                if (Options.CurrentDifficulty == Options.DifficultyModes.Relaxed)
                 {
                     textString = "A Greater Challenge Awaits For You On Challenging!";
                 }

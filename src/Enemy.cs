@@ -359,7 +359,7 @@ namespace World_Destroyers
         public Vector2 FindClosestPlayer(out float closestObject, int range, out int playerIndex)
         {
             Vector2 returnValue;
-            if (Options.CurrentWallMode == Options.WallMode.Wrap)
+            if (Options.CurrentWallMode == Options.WallModes.WrapAround)
             {
                 returnValue = FindClosestPlayerWrap(out closestObject, range, out playerIndex);
             }

@@ -103,9 +103,9 @@ namespace World_Destroyers
             uniqueDepthCounter = 0f;
             ClearLists();
 
-            // Only modes ordered before Endless in the enum get rock seeding; this comparison
+            // Only modes ordered before Race in the enum get rock seeding; this comparison
             // relies on that order.
-            if (Options.CurrentGameMode < Options.GameModes.Endless)
+            if (Options.CurrentGameMode < Options.GameModes.Race)
             {
                 if (Options.CurrentGameMode == Options.GameModes.BountyBrawl)
                 {
@@ -322,7 +322,7 @@ namespace World_Destroyers
                     // by the test below in this same iteration.
                     CheckEnemyLostOffScreen(EnemyList[i]);
 
-                    if (Options.CurrentGameMode < Options.GameModes.Endless && Options.CurrentRockDensity > Options.DensityModes.None)
+                    if (Options.CurrentGameMode < Options.GameModes.Race && Options.CurrentRockDensity > Options.DensityModes.None)
                     {
                         // Rocks are weighted by how much of one large rock they stand for. At the
                         // base split of two pieces, a large becomes two mediums and each medium
@@ -353,7 +353,7 @@ namespace World_Destroyers
                 }
             }
 
-            if (Options.CurrentGameMode < Options.GameModes.Endless && Options.CurrentRockDensity > Options.DensityModes.None)
+            if (Options.CurrentGameMode < Options.GameModes.Race && Options.CurrentRockDensity > Options.DensityModes.None)
             {
                 // Rocks still waiting out their deploy delay are counted with the same weights.
                 // Without this they would be invisible, and every frame of the delay would order
@@ -670,7 +670,7 @@ namespace World_Destroyers
             // Three-ship formations wait three delays and single ships wait one, so ships per unit
             // of time stay about the same across formations. With Standard (1250 ms), a squad adds
             // 3750 ms.
-            if (Options.CurrentFighterFormation == Options.FighterFormationModes.Quads)
+            if (Options.CurrentFighterFormation == Options.FighterFormationModes.SquadMix)
             {
                 // Velocity is Vector2.Zero, not the -100 marker, so no random velocity is picked
                 // for fighters.
@@ -1447,7 +1447,7 @@ namespace World_Destroyers
             EnemiesToAddList.Add(boss);
         }
 
-        public static void AddEnemyShip(Vector2 startPosition, Vector2 startVelocity, int enemyType, float angle, int deployDelay, bool isFromDestroyer, bool worthPointsOverride = false, string specialCondition = "")
+        public static void AddEnemyShip(Vector2 startPosition, Vector2 startVelocity, int enemyType, float angle, int deployDelay, bool isFromDestroyer = false, bool worthPointsOverride = false, string specialCondition = "")
         {
             Animation enemyAnimation = new Animation();
             Animation trailAnimation = new Animation();

@@ -112,7 +112,7 @@ namespace World_Destroyers
             Options.isReverseThrustAllowed = true;
 
             // The cycle math below divides by wavesPerSet, so one of these branches must set it.
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Normal)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
                 wavesPerSet = 3;
                 setsPerSong = 4;
@@ -339,9 +339,9 @@ namespace World_Destroyers
             }
 
             // Change WaveType, if not using mixed
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Normal)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
-                // Only Normal mode cycles Asteroids, Ships, Destroyers, so Destroyers waves occur
+                // Only Horde mode cycles Asteroids, Ships, Destroyers, so Destroyers waves occur
                 // only there.
                 NextWaveType++;
                 if (NextWaveType > WaveTypes.Destroyers)

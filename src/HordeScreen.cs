@@ -133,7 +133,7 @@ namespace World_Destroyers
 
                 // Starting lives depend on the endless mode, with Survival getting a single life.
                 // If the mode matches none of these, ResetPlayerValues is not called at all.
-                if (Options.CurrentEndlessMode == Options.EndlessModes.Mothership)
+                if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
                 {
                     PlayerManager.ResetPlayerValues(Options.HordeStartingLives); //reset player values (not first time)
                 }

@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using GameStateManagement;
 using Steamworks;
 namespace World_Destroyers
 {

@@ -38,7 +38,7 @@ namespace World_Destroyers
         /// Constructor automatically includes the standard "A=ok, B=cancel"
         /// usage text prompt.
         /// </summary>
-        public MessageBoxScreen(string message, int controlTextIndex)
+        public MessageBoxScreen(string message, int controlTextIndex = 0)
         {
             // controlTextIndex picks the prompt appended to the message. Only 1 selects the
             // OK-only text. 0, negative values and anything 2 or above all fall back to the
@@ -72,6 +72,33 @@ namespace World_Destroyers
                 new Keys[] { Keys.Escape, Keys.Back },
                 true);
 
+        }
+
+        // The overloads below only pick the prompt; the box is always sized to its text. The
+        // callers pass true, Medium and Warning for notices (OK only, like passing 1) and Small
+        // and Yes_No for confirmations that have an Accepted handler (OK/Cancel, like passing 0).
+        public enum Size { Small, Medium }
+        public enum AlertLevel { Warning }
+        public enum MessageBoxType { Yes_No }
+
+        public MessageBoxScreen(string message, bool okOnly)
+            : this(message, okOnly ? 1 : 0)
+        {
+        }
+
+        public MessageBoxScreen(string message, Size size)
+            : this(message, size == Size.Medium ? 1 : 0)
+        {
+        }
+
+        public MessageBoxScreen(string message, AlertLevel alertLevel)
+            : this(message, 1)
+        {
+        }
+
+        public MessageBoxScreen(string message, MessageBoxType messageBoxType)
+            : this(message, 0)
+        {
         }
 
 

@@ -475,7 +475,7 @@ namespace World_Destroyers
             // The shooter itself is always skipped.
             if (!Options.CoopMode || PlayerWhoShot == -1)
             {
-                for (int i = 0; i < PlayerManager.PlayerList.Length; i++)
+                for (int i = 0; i < PlayerManager.PlayerList.Count; i++)
                 {
                     Player player = PlayerManager.PlayerList[i];
                     if (player == null)
@@ -544,7 +544,7 @@ namespace World_Destroyers
 
             if (!Options.CoopMode || PlayerWhoShot == -1)
             {
-                for (int i = 0; i < PlayerManager.PlayerList.Length; i++)
+                for (int i = 0; i < PlayerManager.PlayerList.Count; i++)
                 {
                     Player player = PlayerManager.PlayerList[i];
                     if (player == null)

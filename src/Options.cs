@@ -57,6 +57,11 @@ namespace World_Destroyers
 
         public static bool hasPlayerSpawned = false;
 
+        /// <summary>
+        /// The right edge of the 1920x1080 virtual screen the ScreenManager draws in.
+        /// </summary>
+        public static int rightEdgeOfScreen = 1920;
+
         // video options
         public static QualitySettings particleSetting = QualitySettings.Medium;
         public static QualitySettings debrisSetting = QualitySettings.Medium;
@@ -486,6 +491,37 @@ namespace World_Destroyers
         /// Twenty slots, and each starts as Off, the first enum member, until assigned.
         /// </summary>
         public static WeaponFreq[] thisWeaponFreq = new WeaponFreq[20];
+
+        /// <summary>
+        /// Battle-menu names for the slots of thisWeaponFreq and thisWeaponStart, which are read
+        /// by weapon type, so each value is a weapon type (0-14). The names do not match the
+        /// weapons: Spread cannot be the Spread Gun, since "Guns Only" uses MachineGun,
+        /// GatlingGun and QuadGun. What fixes the values is the tip texts and aura colours:
+        /// yellow guns 0-2 (MG Lots, GG Some, QuadGun = Spread Gun Few: "Stronger guns are less
+        /// common"), red missiles 6-8 (Missile = the basic missile, Lots; Spread = the Swarm
+        /// Missile, Few: "Spread and Swarm are less common"), purple 12-14. Every menu list names
+        /// them in rising type order, so, as a judgement, the order declared here is that order:
+        /// MP40Gun, MemGun and PulseGun are the cyan lasers 3-5 and Laser, DoubleBarrelLaser and
+        /// SpiderAttack the green traps 9-11.
+        /// </summary>
+        public enum PowerUpType
+        {
+            MachineGun,
+            GatlingGun,
+            QuadGun,
+            MP40Gun,
+            MemGun,
+            PulseGun,
+            Missile,
+            Swarm,
+            Spread,
+            Laser,
+            DoubleBarrelLaser,
+            SpiderAttack,
+            Nuke,
+            BaseRaider,
+            KrakAttack
+        }
 
         public static WeaponStartModes CurrentWeaponStartMode = WeaponStartModes.MachineGun;
 

@@ -49,9 +49,9 @@ namespace World_Destroyers
             base.Activate(instancePreserved);
         }
         /// <summary>
-        /// Constructor
+        /// Constructor. Both levels default to -1, which the arena screens pass (no level).
         /// </summary>
-        public PauseMenuScreen(int currentLevel, int levelToLoad, bool isTutorial = false, bool isBriefing = false, bool reverseDeaths = false, bool isGameOver = false, bool isBonus = true, bool isCustomLevel = false, string theCustomLevelName = null, string theCustomLevelFile = null)
+        public PauseMenuScreen(int currentLevel = -1, int levelToLoad = -1, bool isTutorial = false, bool isBriefing = false, bool reverseDeaths = false, bool isGameOver = false, bool isBonus = true, bool isCustomLevel = false, string theCustomLevelName = null, string theCustomLevelFile = null)
             : base("Paused")
         {
             CurrentLevel = currentLevel;

@@ -52,7 +52,7 @@ namespace World_Destroyers
         public int KillScore;
         /// <summary>
         /// KillNumerator and KillDenominator build up fractional kills from shared non-player
-        /// deaths in FreeForAll.
+        /// deaths in Deathmatch.
         /// </summary>
         public int KillNumerator;
         public int KillDenominator;
@@ -206,7 +206,7 @@ namespace World_Destroyers
                 this.Lives--;
                 SetupRespawnWarpingVariables();
             }
-            else if (Options.CurrentGameMode == Options.GameModes.FreeForAll)
+            else if (Options.CurrentGameMode == Options.GameModes.Deathmatch)
             {
                 this.Lives--;
                 SetupRespawnWarpingVariables();
@@ -329,7 +329,7 @@ namespace World_Destroyers
             {
                 if (Options.CurrentWallMode == Options.WallModes.Damaging)
                 {
-                    // An attacker of -1 means no one is credited. In FreeForAll the kill is shared
+                    // An attacker of -1 means no one is credited. In Deathmatch the kill is shared
                     // among the others.
                     PlayerHit(20f, -1, -1, Vector2.Zero);
                 }
@@ -894,7 +894,7 @@ namespace World_Destroyers
         public void DrawStringWrap(SpriteBatch spritebatch, SpriteFont font, String text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float layerDepth)
         {
             spritebatch.DrawString(font, text, position, color, 0f, origin, scale, effects, layerDepth);
-            if (Options.CurrentWallMode == Options.WallModes.Wraparound)
+            if (Options.CurrentWallMode == Options.WallModes.WrapAround)
             {
                 if (position.X < 0)
                 {
@@ -1058,7 +1058,7 @@ namespace World_Destroyers
                 }
                 else if (playerWhoHit == -1)
                 {
-                    if (Options.CurrentGameMode == Options.GameModes.FreeForAll)
+                    if (Options.CurrentGameMode == Options.GameModes.Deathmatch)
                     {
                         foreach (Player ply in PlayerManager.PlayerList)
                         {
@@ -1192,7 +1192,7 @@ namespace World_Destroyers
                 // Retro does not top up or reselect weapons.
                 WeaponsManager.SetPlayerKilledValues(PlayerIndex);
             }
-            else if (Options.CurrentGameMode == Options.GameModes.FreeForAll || Options.CurrentGameMode == Options.GameModes.BountyBrawl || Options.CurrentGameMode == Options.GameModes.PointMania)
+            else if (Options.CurrentGameMode == Options.GameModes.Deathmatch || Options.CurrentGameMode == Options.GameModes.BountyBrawl || Options.CurrentGameMode == Options.GameModes.PointMania)
             {
                 if (Lives > 0)
                 {
@@ -1363,7 +1363,7 @@ namespace World_Destroyers
                 else if (Options.CurrentGameMode == Options.GameModes.KingOfTheHill)
                 {
                 }
-                else if (Options.CurrentGameMode == Options.GameModes.FreeForAll || Options.CurrentGameMode == Options.GameModes.BountyBrawl
+                else if (Options.CurrentGameMode == Options.GameModes.Deathmatch || Options.CurrentGameMode == Options.GameModes.BountyBrawl
                     || Options.CurrentGameMode == Options.GameModes.PointMania)
                 {
                     if (gamePadState.ThumbSticks.Left.X > 0.3 || gamePadState.ThumbSticks.Left.X < -0.3 || gamePadState.ThumbSticks.Left.Y > 0.3 || gamePadState.ThumbSticks.Left.Y < -0.3)
@@ -1512,7 +1512,7 @@ namespace World_Destroyers
                 else if (Options.CurrentGameMode == Options.GameModes.KingOfTheHill)
                 {
                 }
-                else if (Options.CurrentGameMode == Options.GameModes.FreeForAll || Options.CurrentGameMode == Options.GameModes.BountyBrawl
+                else if (Options.CurrentGameMode == Options.GameModes.Deathmatch || Options.CurrentGameMode == Options.GameModes.BountyBrawl
                     || Options.CurrentGameMode == Options.GameModes.PointMania)
                 {
                     Vector2 currentMouseVector = new Vector2(mouseState.X, mouseState.Y);

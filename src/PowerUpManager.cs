@@ -1071,9 +1071,9 @@ namespace World_Destroyers
             PowerupRotationList = new List<string>(new string[] { "guns", "missiles", "lasers", "traps", "supers", "health" });
 
             // Horde uses the Story deployment path, so this modifier scales its timer. The health
-            // ratios come to 0.15 for Casual, 0.16 for Fighters and 0.25 for Survival. An endless
+            // ratios come to 0.15 for Horde, 0.16 for Fighters and 0.25 for Survival. An endless
             // mode not listed here keeps the previous values.
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Casual)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
                 PowerUpLevelModifier = 2f;
                 HealthLevelModifier = 1.5f;
@@ -1140,7 +1140,7 @@ namespace World_Destroyers
 
             PowerupRotationList = new List<string>(new string[] { "guns", "missiles", "lasers", "traps", "supers", "health" });
 
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Casual)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
                 PowerUpLevelModifier = 2f;
                 HealthLevelModifier = 1.5f;

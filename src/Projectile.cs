@@ -16,12 +16,16 @@ namespace World_Destroyers
 		public float RangeCounter; // range of projectile in terms of pixels travelled
 		public int Damage;
 		public int PlayerWhoShot;
+		/// <summary>
+		/// PlayerWhoShot values that are not a player index: enemy shots use -1.
+		/// </summary>
+		public enum Firer { ENEMY = -1 }
 
 		public Projectile(Animation animation, Texture2D texture, Vector2 position, Vector2 velocity, float angle, int type, int flipFlop)
 			: base(animation, texture, position, velocity, angle)
 		{
 			// Type 2 walls: wrap in Wrap mode, bounce with the heading realigned in Bouncy mode,
-			// and deactivate off screen in Neutral or Nasty mode.
+			// and deactivate off screen in Neutral, Damaging or Deadly mode.
 			SpriteType = 2; // sets corrent wall mode
 
 			Type = type;

@@ -96,7 +96,7 @@ namespace World_Destroyers
             hordeSharedScore = 0;
 
             // Any other endless mode leaves the horde thresholds at their previous values.
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Escalation)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
                 hordePointsNeededForNextLife = 10000;
                 hordeIntervalPointsNeededForNextLife = 10000;
@@ -139,7 +139,7 @@ namespace World_Destroyers
             // The high score is the top entry in the table for the current player count, so that
             // table needs an entry for every possible NumberOfPlayers. Modes without a table leave
             // highScoreText empty, which hides the HI line in DrawHordeScores.
-            if (Options.CurrentEndlessMode == Options.EndlessModes.Escalation)
+            if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
             {
                 highScore = HighScoreManager.HordeHighScores[Options.NumberOfPlayers][0].Points;
                 highScoreText = highScore.ToString();
@@ -280,11 +280,11 @@ namespace World_Destroyers
                 hordeSharedScore = ScoresList.Sum(e => e.PointScore);
 
                 // The interval grows before it is added, so the steps widen after every life.
-                // Escalation: 10000, then 25000 (+15000), then 45000 (+20000). Fighters: 25000,
+                // Horde: 10000, then 25000 (+15000), then 45000 (+20000). Fighters: 25000,
                 // then 75000 (+50000), then 150000 (+75000).
                 if (hordeSharedScore >= hordePointsNeededForNextLife)
                 {
-                    if (Options.CurrentEndlessMode == Options.EndlessModes.Escalation)
+                    if (Options.CurrentEndlessMode == Options.EndlessModes.Horde)
                         hordeIntervalPointsNeededForNextLife += 5000;
                     else
                         hordeIntervalPointsNeededForNextLife += 25000;
@@ -302,7 +302,7 @@ namespace World_Destroyers
 
                 updateNumberDisplay(gameTime);
             }
-            else if (Options.CurrentGameMode == Options.GameModes.Battle)
+            else if (Options.CurrentGameMode == Options.GameModes.Deathmatch)
             {
                 ScoresList = DumpListToScoreArray();
                 ScoresList = ScoresList.OrderBy(e => e.KillScore).ToArray();
@@ -722,7 +722,7 @@ namespace World_Destroyers
                 DrawRetroScores(spriteBatch, isGameOver);
                 DrawNumberDisplays(spriteBatch);
             }
-            else if (Options.CurrentGameMode == Options.GameModes.Battle)
+            else if (Options.CurrentGameMode == Options.GameModes.Deathmatch)
             {
                 DrawKillScores(spriteBatch);
             }

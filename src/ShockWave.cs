@@ -122,7 +122,7 @@ namespace World_Destroyers
             // Rival players are only affected outside coop mode.
             if (!Options.CoopMode)
             {
-                for (int i = 0; i < PlayerManager.PlayerList.Length; i++)
+                for (int i = 0; i < PlayerManager.PlayerList.Count; i++)
                 {
                     Player checkedPlayer = PlayerManager.PlayerList[i];
 
@@ -212,7 +212,7 @@ namespace World_Destroyers
 
             if (!Options.CoopMode) // FAILSAFE FOR COOP
             {
-                for (int i = 0; i < PlayerManager.PlayerList.Length; i++)
+                for (int i = 0; i < PlayerManager.PlayerList.Count; i++)
                 {
                     Player checkedPlayer = PlayerManager.PlayerList[i];
 

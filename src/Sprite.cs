@@ -200,7 +200,7 @@ namespace World_Destroyers
         {
             if (!disableWallCheck) //important to keep this in here!
             {
-                if (Options.CurrentWallMode == Options.WallModes.Wrap)
+                if (Options.CurrentWallMode == Options.WallModes.WrapAround)
                 {
                     // In Wrap mode every non-particle type wraps, shots included.
                     if (SpriteType != 3) //if is not a particle
@@ -215,7 +215,7 @@ namespace World_Destroyers
                     else if (SpriteType == 2) // laser
                         CheckWallsBounceyWeapons();
                 }
-                else if (Options.CurrentWallMode == Options.WallModes.Neutral || Options.CurrentWallMode == Options.WallModes.Nasty)
+                else if (Options.CurrentWallMode == Options.WallModes.Neutral || Options.CurrentWallMode >= Options.WallModes.Damaging)
                 {
                     if (SpriteType == 0) // player
                         CheckWallsNeutral();
@@ -390,12 +390,12 @@ namespace World_Destroyers
         }
 
         /// <summary>
-        /// Only a player in Nasty mode sets hitAWall, and it is never cleared here.
+        /// Only a player in Damaging or Deadly mode sets hitAWall, and it is never cleared here.
         /// </summary>
         void ApplyHitAWall()
         {
             if (SpriteType == 0) // if it is a player
-                if (Options.CurrentWallMode == Options.WallModes.Nasty)
+                if (Options.CurrentWallMode >= Options.WallModes.Damaging)
                 {
                     hitAWall = true;
                 }

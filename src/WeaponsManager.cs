@@ -11,6 +11,18 @@ namespace World_Destroyers
     {
         public static int CurrentStoryLevel = 0;
 
+        /// <summary>
+        /// Weapon types by group, valued as the weapon type numbers 0-14 (Weapon.Types), since
+        /// they index per-type tables such as Options.thisWeaponFreq. Health and Shield are the
+        /// pickup types 51 and 52 that PowerUp handles, above every weapon type.
+        /// </summary>
+        public enum Guns { MG = 0, GG = 1, SpreadGun = 2 }
+        public enum Lasers { BasicLaser = 3, Plasma = 4, Disruptor = 5 }
+        public enum Missiles { BasicMissile = 6, HomingMissile = 7, SwarmMissile = 8 }
+        public enum Mines { Mine = 9, MagMine = 10, Turret = 11 }
+        public enum Supers { NukeMissile = 12, DFlower = 13, Vortex = 14 }
+        public enum SpecialWeapons { Health = 51, Shield = 52 }
+
         #region Selected Weapon Index
 
         /// <summary>
@@ -348,9 +360,9 @@ namespace World_Destroyers
                     } 
                 }
             }
-            else if (Options.CurrentGameMode == Options.GameModes.FFA ||
-                         Options.CurrentGameMode == Options.GameModes.TDM ||
-                             Options.CurrentGameMode == Options.GameModes.FFAFixedHealth)
+            else if (Options.CurrentGameMode == Options.GameModes.Deathmatch ||
+                         Options.CurrentGameMode == Options.GameModes.PointMania ||
+                             Options.CurrentGameMode == Options.GameModes.BountyBrawl)
             {
                 // These flags are overwritten straight away by GivePlayerWeaponsDM from the
                 // deathmatch options.
@@ -2812,10 +2824,10 @@ namespace World_Destroyers
 
         private static void takeAwayAmmo(int weaponNumber, int index, int amountToTake = 1)
         {
-            // Ammo is always deducted in game modes declared after FFAFixedHealth. In the earlier
+            // Ammo is always deducted in game modes declared after BountyBrawl. In the earlier
             // modes it is skipped for weapons whose start option is Unlimited. This depends on the
             // GameModes declaration order.
-            if (Options.CurrentGameMode > Options.GameModes.FFAFixedHealth || Options.thisWeaponStart[weaponNumber] != Options.WeaponStart.Unlimited)
+            if (Options.CurrentGameMode > Options.GameModes.BountyBrawl || Options.thisWeaponStart[weaponNumber] != Options.WeaponStart.Unlimited)
             {
                 WeaponInventory[index].weapon[weaponNumber].Ammo -= amountToTake;
             }           
@@ -3513,7 +3525,7 @@ namespace World_Destroyers
         private static Vector2 FindClosestObject(out float closestObject, int range, Vector2 position, int index, bool isAutoTurret, out Vector2 targetVelocity)
         {
             Vector2 returnVector;
-            if (Options.CurrentWallMode == Options.WallMode.Wrap)
+            if (Options.CurrentWallMode == Options.WallModes.WrapAround)
             {
                 returnVector = FindClosestObjectWrap(out closestObject, range, position, index, isAutoTurret, out targetVelocity);
             }
