@@ -166,9 +166,7 @@ namespace GameStateManagement
             screensToUpdate.Clear();
             screensToUpdate.AddRange(screens);
 
-            // No screen takes input while the game window is in the background.
-            bool gameHasFocus = Game.IsActive;
-            bool otherScreenHasFocus = !gameHasFocus;
+            bool otherScreenHasFocus = false;
             bool coveredByOtherScreen = false;
 
             GameScreen screenWithInput = null;
@@ -205,7 +203,7 @@ namespace GameStateManagement
             }
 
             // Players join and leave on the backdrop whichever menu sits above it.
-            if (gameHasFocus && backgroundScreen != null && backgroundScreen != screenWithInput &&
+            if (backgroundScreen != null && backgroundScreen != screenWithInput &&
                 screens.Contains(backgroundScreen))
             {
                 backgroundScreen.HandleInput(gameTime, input);

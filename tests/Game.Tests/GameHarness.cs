@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameStateManagement;
+using Microsoft.Xna.Framework.Input;
+using World_Destroyers;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The real game, created once for the test run (under xvfb-run) and stepped frame by frame.
+    /// Tests drive its screens through their own HandleInput.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public GameStateManagementGame Game { get; }
+        public ScreenManager Screens { get; }
+
+        public GameFixture()
+        {
+            TestData.UseFreshDataFolder();
+            // The game reads Content/ and makes CustomLevels/ under the working directory.
+            Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+            Game = new GameStateManagementGame();
+            Screens = Game.Components.OfType<ScreenManager>().Single();
+            Frame();
+        }
+
+        // MonoGame's own loop runs the work that other threads (the splash screen's preload)
+        // queue for the UI thread after each frame; RunOneFrame alone does not.
+        static readonly MethodInfo RunQueuedUiWork = typeof(Microsoft.Xna.Framework.Game).Assembly
+            .GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+
+        void Frame()
+        {
+            Game.RunOneFrame();
+            RunQueuedUiWork.Invoke(null, null);
+        }
+
+        public void Step(int frames = 1)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Frame();
+            }
+        }
+
+        /// <summary> Steps until the condition holds; false if it never does within maxFrames. </summary>
+        public bool StepUntil(Func<bool> condition, int maxFrames = 900, Action eachFrame = null)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                if (condition())
+                {
+                    return true;
+                }
+                eachFrame?.Invoke();
+                Frame();
+            }
+            return condition();
+        }
+
+        public T Find<T>() where T : GameScreen
+        {
+            return Screens.GetScreens().OfType<T>().LastOrDefault();
+        }
+
+        public GameScreen Top => Screens.GetScreens().LastOrDefault();
+
+        /// <summary> Gives the screen a fresh press of the keys, on every keyboard slot. </summary>
+        public void Press(GameScreen screen, params Keys[] keys)
+        {
+            var input = new InputState();
+            for (int i = 0; i < input.CurrentKeyboardStates.Length; i++)
+            {
+                input.CurrentKeyboardStates[i] = new KeyboardState(keys);
+            }
+            screen.HandleInput(new Microsoft.Xna.Framework.GameTime(), input);
+        }
+
+        /// <summary> Goes from wherever the game is to the title and main menu, skipping the splash slides. </summary>
+        public void ReachMainMenu()
+        {
+            int frame = 0;
+            bool reached = StepUntil(() => Find<MainMenuScreen>() != null && Find<BackgroundMenuScreen>() != null
+                                             && Top is MainMenuScreen && Top.IsActive,
+                                     3000,
+                                     () => { if (Top is SplashMenuScreen splash && ++frame % 30 == 0) Press(splash, Keys.Enter); });
+            Assert.True(reached, "the main menu was not reached: " + string.Join(", ", Screens.GetScreens().Select(s => s.GetType().Name + "/" + s.State)));
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}
