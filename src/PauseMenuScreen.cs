@@ -104,6 +104,14 @@ namespace World_Destroyers
             ExitScreen();
         }
         /// <summary>
+        /// Cancelling the menu (Escape, B or Back) resumes the game as Resume Game does, so the
+        /// audio paused in Activate is resumed with it.
+        /// </summary>
+        protected override void OnCancel(PlayerIndex playerIndex)
+        {
+            ResumeGameMenuEntrySelected(this, new PlayerIndexEventArgs(playerIndex));
+        }
+        /// <summary>
         /// Event handler for when the Skip Tutorial menu entry is selected.
         /// </summary>
         void SkipTutorialMenuEntrySelected(object sender, PlayerIndexEventArgs e)
