@@ -104,7 +104,7 @@ namespace World_Destroyers
             ExitScreen();
         }
         /// <summary>
-        /// Cancelling the menu (Escape, B or Back) resumes the game as Resume Game does, so the
+        /// Cancelling the menu (Escape, Backspace or pad B) resumes the game as Resume Game does, so the
         /// audio paused in Activate is resumed with it.
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
