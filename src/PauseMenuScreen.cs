@@ -104,8 +104,8 @@ namespace World_Destroyers
             ExitScreen();
         }
         /// <summary>
-        /// Cancelling the menu (Escape, Backspace or pad B) resumes the game as Resume Game does, so the
-        /// audio paused in Activate is resumed with it.
+        /// Cancelling the menu (Escape, Backspace or pad B) resumes the game as Resume Game does,
+        /// so the audio paused in Activate is resumed with it.
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {
