@@ -386,13 +386,13 @@ namespace World_Destroyers
             {
                 pressedLeft = false;
                 Options.CurrentDifficulty--;
-                Options.UpdateDifficulty();
                 // Wraps around, so going left from Relaxed lands on Catastrophic and going right
-                // from Catastrophic lands on Relaxed.
+                // from Catastrophic lands on Relaxed. The wrapped difficulty is the one applied.
                 if (Options.CurrentDifficulty < Options.DifficultyModes.Relaxed)
                 {
                     Options.CurrentDifficulty = Options.DifficultyModes.Catastrophic;
                 }
+                Options.UpdateDifficulty();
                 // The list is rebuilt because the number of unlocked story levels depends on the
                 // difficulty.
                 SetAvailableLevels();
@@ -402,11 +402,11 @@ namespace World_Destroyers
             {
                 pressedRight = false;
                 Options.CurrentDifficulty++;
-                Options.UpdateDifficulty();
                 if (Options.CurrentDifficulty > Options.DifficultyModes.Catastrophic)
                 {
                     Options.CurrentDifficulty = Options.DifficultyModes.Relaxed;
                 }
+                Options.UpdateDifficulty();
                 SetAvailableLevels();
                 AudioManager.PlaySound("menuSelect1", true);
             }

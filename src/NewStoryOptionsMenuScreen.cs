@@ -90,7 +90,7 @@ namespace World_Destroyers
             {
                 // Fresh story values and text are set up before the save file is written, so the
                 // slot stores the new story state.
-                StoryValues.InitializeNewValues(fileSelected);
+                StoryValues.InitializeNewValues(fileSelected, startingLevel);
                 Info.InitializeText();
                 FileIO.SaveStorySaveFile(fileSelected);
                 // Level 0 goes to the tutorial; any other level goes straight to that level's

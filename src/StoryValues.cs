@@ -100,19 +100,18 @@ namespace World_Destroyers
         }
 
         /// <summary>
-        /// Starts a new story in the given slot with the signed-in players and the current
-        /// difficulty. The caller saves the slot straight after.
+        /// Starts a new story in the given slot with the signed-in players, the current
+        /// difficulty and the chosen starting point. The caller saves the slot straight after.
+        /// Starting point 0 is the tutorial, which leads to mission 1, so the story is saved at
+        /// mission 1.
         /// </summary>
-        public static void InitializeNewValues(int fileNumber)
+        public static void InitializeNewValues(int fileNumber, int startingLevel)
         {
             CurrentSaveFileUsed = fileNumber;
             IsPlayingStoryFile = true;
             CurrentStoryNumPlayers = Options.NumberOfPlayers;
             CurrentStoryDifficulty = Options.CurrentDifficulty;
-            // Judgement: the chosen starting point is not passed in. Level 1 is where the
-            // tutorial start leads and what an empty slot holds; a later starting point is saved
-            // as soon as its mission is cleared.
-            CurrentStoryLevel = 1;
+            CurrentStoryLevel = System.Math.Max(startingLevel, 1);
             CurrentStoryDeaths = 0;
             CurrentStoryPlayTime = 0;
         }
