@@ -176,6 +176,7 @@ namespace Game.Tests
             while (Field<int>(menu, "selectedEntry") != index)
             {
                 game.Press(menu, Keys.Down);
+                game.Step(1);
             }
             game.Press(menu, Keys.Enter);
             game.Step(1);
@@ -250,6 +251,20 @@ namespace Game.Tests
             Assert.Contains("quit", Message(game.Top));
             game.Press(game.Top, Keys.Enter);
             Assert.True(game.StepUntil(() => game.Top is MainMenuScreen && game.Top.IsActive));
+        }
+
+        /// <summary>
+        /// Escape on each menu until the main menu is back on top.
+        /// </summary>
+        public static void BackToMainMenu(GameFixture game)
+        {
+            for (int i = 0; i < 6 && !(game.Top is MainMenuScreen); i++)
+            {
+                var menu = game.Top;
+                game.Press(menu, Keys.Escape);
+                Assert.True(game.StepUntil(() => game.Top != menu && game.Top.IsActive));
+            }
+            Assert.IsType<MainMenuScreen>(game.Top);
         }
 
         /// <summary>
