@@ -311,6 +311,8 @@ namespace World_Destroyers
             else if (currentMode == Modes.Custom)
             {
                 var levelPath = ((MenuEntry)sender).Description;
+                // A custom mission belongs to no story file, so it must not update one.
+                StoryValues.IsPlayingStoryFile = false;
                 // -1 stands in for a level number, so the briefing works from the path alone.
                 LoadingScreen.Load(ScreenManager, true, null, new BriefingScreen(-1, levelPath));
             }

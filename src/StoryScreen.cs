@@ -502,7 +502,7 @@ namespace World_Destroyers
                                     // missions advance with A alone.
                                     if (customLevelEnabled == true)
                                     {
-                                        LoadingScreen.Load(ScreenManager, true, null, new LevelSelectMenuScreen(LevelSelectMenuScreen.Modes.Custom));
+                                        LoadingScreen.Load(ScreenManager, true, null, new BackgroundMenuScreen(), new MainMenuScreen(), new StoryModeMenuScreen(), new LevelSelectMenuScreen(LevelSelectMenuScreen.Modes.Custom));
                                     }
                                 }
                             }

@@ -118,17 +118,65 @@ namespace Game.Tests
     }
 
     /// <summary>
+    /// The medal and pin rules StoryManager.CheckMedalProgress applies when a mission is cleared.
+    /// </summary>
+    public class MedalRuleTests
+    {
+        [Fact]
+        public void BonusMissionMedalsFollowTheirTimeAndMineThresholds()
+        {
+            string data = StorySteps.FreshSaveData();
+            Options.CurrentDifficulty = Options.DifficultyModes.Genuine;
+            Options.NumberOfPlayers = 2;
+            var race = new StoryManager();
+            race.Initialize(6);
+            // Mission 6: gold up to 25 s, silver up to 30 s.
+            Assert.Equal(3, race.CheckMedalProgress(6, 25000, 0));
+            Assert.Equal(2, race.CheckMedalProgress(6, 25001, 0));
+            Assert.Equal(1, race.CheckMedalProgress(6, 30001, 0));
+            // The best medal is the one kept.
+            Assert.Equal("3", File.ReadAllLines(Path.Combine(data, "LevelMedalFile2.txt"))[6]);
+
+            // Mission 11: mines per player, rounded up; gold from 10, silver from 6.
+            var mines = new StoryManager();
+            mines.Initialize(11);
+            Assert.Equal(3, mines.CheckMedalProgress(11, -1, 19));
+            Assert.Equal(2, mines.CheckMedalProgress(11, -1, 11));
+            Assert.Equal(1, mines.CheckMedalProgress(11, -1, 10));
+        }
+
+        [Fact]
+        public void ClearOutsideGenuineGivesEveryPinUpToItsDifficulty()
+        {
+            string data = StorySteps.FreshSaveData();
+            Options.CurrentDifficulty = Options.DifficultyModes.Destructive;
+            Options.NumberOfPlayers = 1;
+            var mission = new StoryManager();
+            mission.Initialize(3);
+
+            Assert.Equal(1, mission.CheckMedalProgress(3, -1, 0));
+            Assert.Equal("1", File.ReadAllLines(Path.Combine(data, "PinFileRelaxed1.txt"))[3]);
+            Assert.Equal("1", File.ReadAllLines(Path.Combine(data, "PinFileChallenging0.txt"))[3]);
+            Assert.Equal("1", File.ReadAllLines(Path.Combine(data, "PinFileDestructive1.txt"))[3]);
+            Assert.Equal("0", File.ReadAllLines(Path.Combine(data, "PinFileCatastrophic1.txt"))[3]);
+            // Destructive also counts as a bronze medal.
+            Assert.Equal("1", File.ReadAllLines(Path.Combine(data, "LevelMedalFile1.txt"))[3]);
+        }
+    }
+
+    /// <summary>
     /// The steps the story tests share. They go through the game's own menus and screens.
     /// </summary>
     static class StorySteps
     {
         /// <summary>
-        /// A fresh data folder, read the way the splash screen reads it. Returns the folder the
-        /// game saves into.
+        /// A fresh data folder with the default tables, read the way the splash screen reads it.
+        /// Returns the folder the game saves into.
         /// </summary>
         public static string FreshSaveData()
         {
             string folder = TestData.UseFreshDataFolder();
+            HighScoreManager.Initialize();
             StoryValues.InitializeMedalPinArrays();
             FileIO.LoadDeathScores();
             FileIO.LoadMedalProgress();
