@@ -406,7 +406,7 @@ namespace World_Destroyers
                     advance = true;
                 }
 
-                ScreenManager.AddScreen(new PauseMenuScreen(currentLevel, -1, false, false, retry, advance, StoryManager1.customLevelEnabled, false, StoryManager1.customLevelName, StoryManager1.requestedLevelFile), ControllingPlayer);
+                ScreenManager.AddScreen(new PauseMenuScreen(currentLevel, -1, false, false, retry, advance, false, StoryManager1.customLevelEnabled, StoryManager1.customLevelName, StoryManager1.requestedLevelFile), ControllingPlayer);
             }
 
             switch (CurrentGameState)

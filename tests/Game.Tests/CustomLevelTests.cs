@@ -74,6 +74,16 @@ namespace Game.Tests
                 Assert.All(PlayerManager.PlayerList.Where(p => p != null), p => Assert.Equal(2, p.Lives));
                 Assert.True(WeaponsManager.isWarpAllowed);
 
+                // Pause, Restart reloads the same file.
+                game.Press(mission, Keys.Escape);
+                Assert.True(game.StepUntil(() => game.Top is PauseMenuScreen && game.Top.IsActive));
+                StorySteps.Choose(game, "Restart");
+                game.Press(game.Top, Keys.Enter);
+                Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top != mission && game.Top.IsActive));
+                mission = (StoryScreen)game.Top;
+                Assert.Equal(file, StorySteps.Field<string>(mission, "requestedLevelFile"));
+                game.Step(2);
+
                 StorySteps.DestroyAllEnemies();
                 Assert.True(game.StepUntil(() => StorySteps.Field<bool>(mission, "CanAdvance")));
                 Assert.Equal(new[] { "1", "Relaxed", "7", "3", "100" }, File.ReadAllLines(Path.Combine(data, "StorySaveFile4.txt")));
