@@ -10,7 +10,7 @@ namespace World_Destroyers
 {
 	/// <summary>
 	/// The story mode screen lets the user start or continue a campaign
-	/// and, once unlocked, select levels and challenge levels.
+	/// and, once unlocked, select levels and challenge levels. Custom levels are always listed.
 	/// </summary>
 	class StoryModeMenuScreen : MenuScreen
 	{
@@ -27,6 +27,7 @@ namespace World_Destroyers
 			MenuEntry storyContinueMenuEntry = new MenuEntry("Continue Campaign", "");
             MenuEntry levelSelectMenuEntry = new MenuEntry("Select Level", "Play any level that has already been \nunlocked through Story Mode.");
             MenuEntry challengeSelectMenuEntry = new MenuEntry("Challenge Levels", "Play special challenge levels \nunlocked by earning achievements.");
+            MenuEntry customSelectMenuEntry = new MenuEntry("Custom Levels", "Play the levels found in the \nCustomLevels folder.");
 			MenuEntry back = new MenuEntry("Back", "");
 
 			// Hook up menu event handlers.
@@ -34,6 +35,7 @@ namespace World_Destroyers
             storyContinueMenuEntry.Selected += ContinueMenuEntrySelected;
             levelSelectMenuEntry.Selected += LevelSelectMenuEntrySelected;
             challengeSelectMenuEntry.Selected += ChallengeSelectMenuEntrySelected;
+            customSelectMenuEntry.Selected += CustomSelectMenuEntrySelected;
 			back.Selected += OnCancel;
 			
 			// Add entries to the menu
@@ -46,6 +48,7 @@ namespace World_Destroyers
                 MenuEntries.Add(levelSelectMenuEntry);
                 MenuEntries.Add(challengeSelectMenuEntry);
             }
+            MenuEntries.Add(customSelectMenuEntry);
 			// Back is added last so it stays at the bottom of whichever entries were added.
 			MenuEntries.Add(back);
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -89,6 +90,71 @@ namespace Game.Tests
                                      3000,
                                      () => { if (Top is SplashMenuScreen splash && ++frame % 30 == 0) Press(splash, Keys.Enter); });
             Assert.True(reached, "the main menu was not reached: " + string.Join(", ", Screens.GetScreens().Select(s => s.GetType().Name + "/" + s.State)));
+        }
+
+        /// <summary> Joins Player 1 with X on the title, as a user does, if nobody holds slot 1. </summary>
+        public void JoinPlayer1()
+        {
+            if (!PlayerManager.PlayersCheckedIn[0])
+            {
+                Press(Find<BackgroundMenuScreen>(), Keys.X);
+                Step(2);
+            }
+            Assert.True(PlayerManager.PlayersCheckedIn[0]);
+        }
+
+        /// <summary> The entries a menu shows (its protected MenuEntries list). </summary>
+        internal static IList<MenuEntry> Entries(MenuScreen menu)
+        {
+            return (IList<MenuEntry>)typeof(MenuScreen).GetProperty("MenuEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+        }
+
+        /// <summary> A non-public field of a screen: state that the screen only draws. </summary>
+        internal static T Field<T>(object screen, string name)
+        {
+            Type type = screen.GetType();
+            FieldInfo field = null;
+            while (field == null && type != null)
+            {
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                type = type.BaseType;
+            }
+            return (T)field.GetValue(screen);
+        }
+
+        /// <summary> The text of the menu's selected entry. </summary>
+        internal static string SelectedText(MenuScreen menu)
+        {
+            return Entries(menu)[Field<int>(menu, "selectedEntry")].Text;
+        }
+
+        /// <summary> Presses Down on the menu until the entry whose text starts with entryText is selected. </summary>
+        internal void MoveTo(MenuScreen menu, string entryText)
+        {
+            for (int i = 0; i <= Entries(menu).Count && !SelectedText(menu).StartsWith(entryText); i++)
+            {
+                Press(menu, Keys.Down);
+            }
+            Assert.StartsWith(entryText, SelectedText(menu));
+        }
+
+        /// <summary>
+        /// Moves to the entry whose text starts with entryText, presses Enter, and waits for a
+        /// screen of type T to be on top and active.
+        /// </summary>
+        internal T Choose<T>(MenuScreen menu, string entryText) where T : GameScreen
+        {
+            MoveTo(menu, entryText);
+            Press(menu, Keys.Enter);
+            Assert.True(StepUntil(() => Top is T && Top.IsActive), typeof(T).Name + " did not open: " + string.Join(", ", Screens.GetScreens().Select(s => s.GetType().Name + "/" + s.State)));
+            return (T)Top;
+        }
+
+        /// <summary> Presses Escape on the top screen and waits until the given screen is on top and active. </summary>
+        public void Back(GameScreen to)
+        {
+            Press(Top, Keys.Escape);
+            Assert.True(StepUntil(() => Top == to && to.IsActive), "did not go back to " + to.GetType().Name);
         }
 
         public void Dispose()
