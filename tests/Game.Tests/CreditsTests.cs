@@ -1,4 +1,5 @@
 using GameStateManagement;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using World_Destroyers;
 using Xunit;
@@ -25,6 +26,9 @@ namespace Game.Tests
             var info = game.Choose<InfoMenuScreen>(menu, "Information");
             var credits = game.Choose<CreditsScreen>(info, "Credits");
             Assert.True(game.StepUntil(() => credits.CurrentGameState == CreditsScreen.GameStates.Playing));
+            float top = GameFixture.Field<Vector2>(credits, "creditsPosition").Y;
+            game.Step(5);
+            Assert.True(GameFixture.Field<Vector2>(credits, "creditsPosition").Y < top, "the credits do not scroll");
 
             game.Press(credits, Keys.Enter);
             Assert.Equal(CreditsScreen.GameStates.GameOver, credits.CurrentGameState);
