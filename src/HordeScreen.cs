@@ -249,7 +249,6 @@ namespace World_Destroyers
                         if (CheckLivesRemaining()) //false when lives remain, true when they are gone.
                         {
                             CurrentGameState = GameStates.GameOver;
-                            AchievementManager.AchievementTracker();
                         }
 
                         if (Options.IsDemoMode)
@@ -259,7 +258,6 @@ namespace World_Destroyers
                             DemoTimeLimit -= gameTime.ElapsedGameTime.Milliseconds;
                             if (DemoTimeLimit <= 0)
                             {
-                                AchievementManager.AchievementTracker();
                                 CurrentGameState = GameStates.GameOver;
                             }
                         }
@@ -287,6 +285,9 @@ namespace World_Destroyers
                         {
                             isNewHighScoreSet = HighScoreManager.FindIfHordeScoreSet(ScoreBoardManager.HordeScore, HordeManager1.CurrentWave);
                             checkIfHighScoreSet = true;
+                            // Checked after the record is kept, so this game's record can unlock a
+                            // high-score achievement.
+                            AchievementManager.AchievementTracker();
                         }
 
                         GameOverTimer -= gameTime.ElapsedGameTime.Milliseconds;

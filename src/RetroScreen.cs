@@ -212,7 +212,6 @@ namespace World_Destroyers
                         {
                             //Game Over
                             CurrentGameState = GameStates.GameOver;
-                            AchievementManager.AchievementTracker();
                             
                         }
 
@@ -230,7 +229,6 @@ namespace World_Destroyers
                             {
                                 // Demo is finished so present game over and allow user to exit if they wish.
                                 CurrentGameState = GameStates.GameOver;
-                                AchievementManager.AchievementTracker();
                             }
                         }
 
@@ -258,6 +256,9 @@ namespace World_Destroyers
                             isNewHighScoreSet = HighScoreManager.FindIfRetroScoreSet(ScoreBoardManager.RetroScore, RetroManager1.CurrentWave);
 
                             checkIfHighScoreSet = true;
+                            // Checked after the record is kept, so this game's record can unlock a
+                            // high-score achievement.
+                            AchievementManager.AchievementTracker();
                         }
 
                         // Replay and menu input is ignored until 2000 ms of game over have passed,

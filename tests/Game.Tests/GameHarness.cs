@@ -80,6 +80,34 @@ namespace Game.Tests
             screen.HandleInput(new Microsoft.Xna.Framework.GameTime(), input);
         }
 
+        /// <summary>
+        /// Presses Down on the menu until the entry named by entryText is selected. For a value
+        /// entry ("Game Type: Survival") it then presses Right until the entry reads entryText.
+        /// </summary>
+        public void Select(GameScreen menu, string entryText)
+        {
+            var entries = (System.Collections.Generic.List<MenuEntry>)typeof(MenuScreen)
+                .GetField("menuEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+            var selected = typeof(MenuScreen).GetField("selectedEntry", BindingFlags.Instance | BindingFlags.NonPublic);
+            Func<MenuEntry> current = () => entries[(int)selected.GetValue(menu)];
+            for (int i = 0; i <= entries.Count && !current().Text.StartsWith(entryText.Split(':')[0]); i++)
+            {
+                Press(menu, Keys.Down);
+            }
+            for (int i = 0; i < 12 && entryText.Contains(':') && current().Text != entryText; i++)
+            {
+                Press(menu, Keys.Right);
+            }
+            Assert.StartsWith(entryText, current().Text);
+        }
+
+        /// <summary> Selects the entry as Select does, then presses Enter on it. </summary>
+        public void Choose(GameScreen menu, string entryText)
+        {
+            Select(menu, entryText);
+            Press(menu, Keys.Enter);
+        }
+
         /// <summary> Goes from wherever the game is to the title and main menu, skipping the splash slides. </summary>
         public void ReachMainMenu()
         {

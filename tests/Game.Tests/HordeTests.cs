@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameStateManagement;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using World_Destroyers;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary> Steps the arcade tests share. </summary>
+    static class ModeSteps
+    {
+        /// <summary> The main menu, with Player 1 joined on the keyboard. </summary>
+        public static MainMenuScreen MainMenuWithPlayerOne(GameFixture game)
+        {
+            game.ReachMainMenu();
+            if (!PlayerManager.PlayersCheckedIn[0])
+            {
+                game.Press(game.Find<BackgroundMenuScreen>(), Keys.X);
+                game.Step(2);
+            }
+            Assert.Equal(0, Options.IsKeyboardMouseEnabled);
+            return game.Find<MainMenuScreen>();
+        }
+
+        /// <summary> Steps until a screen of type T is on top and active, and returns it. </summary>
+        public static T Reach<T>(GameFixture game, int maxFrames = 300) where T : GameScreen
+        {
+            Assert.True(game.StepUntil(() => game.Top is T && game.Top.IsActive, maxFrames),
+                        typeof(T).Name + " was not reached: " + string.Join(", ", game.Screens.GetScreens().Select(s => s.GetType().Name)));
+            return (T)game.Top;
+        }
+
+        /// <summary> Presses F until the keyboard player's ship has warped in. </summary>
+        public static Player SpawnKeyboardPlayer(GameFixture game, GameScreen screen)
+        {
+            Player player = PlayerManager.PlayerList[Options.IsKeyboardMouseEnabled];
+            Assert.True(game.StepUntil(() => !player.Dead && !player.IsPlayerWarping, 200,
+                                       () => { if (player.Dead) game.Press(screen, Keys.F); }));
+            return player;
+        }
+
+        /// <summary> A hit too big for any hull, from no player. </summary>
+        public static void Destroy(Player player)
+        {
+            player.PlayerHit(10000, 0, -1, Vector2.Zero);
+        }
+
+        /// <summary> The text of a file in the game's data folder. </summary>
+        public static string DataFile(string name)
+        {
+            return File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WorldDestroyers\\Data", name));
+        }
+    }
+
+    [Collection("Game")]
+    public class HordeTests
+    {
+        readonly GameFixture game;
+
+        public HordeTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        [Fact]
+        public void SurvivalGameOverRecordsTheScoreAndBLeavesForTheMenu()
+        {
+            var menu = ModeSteps.MainMenuWithPlayerOne(game);
+            game.Choose(menu, "Arcade");
+            game.Choose(ModeSteps.Reach<ArcadeMenuScreen>(game), "Horde");
+            var hordeMenu = ModeSteps.Reach<HordeMenuScreen>(game);
+            game.Select(hordeMenu, "Game Type: Survival");
+            game.Choose(hordeMenu, "Play");
+            var horde = ModeSteps.Reach<HordeScreen>(game);
+
+            // Survival gives one life: the ship warps in, scores, and is destroyed.
+            Player player = ModeSteps.SpawnKeyboardPlayer(game, horde);
+            player.PointScore = 5000;
+            ModeSteps.Destroy(player);
+            game.Step(3);
+
+            Assert.True(player.GameOver);
+            Assert.Equal(5000, HighScoreManager.SurvivalHighScores[1][3].Points);
+            Assert.Contains("5000", ModeSteps.DataFile("SurvivalScoreFile1.txt"));
+
+            // B answers once the game-over delay (2 s) has passed.
+            game.Step(65);
+            game.Press(horde, Keys.B);
+            ModeSteps.Reach<MainMenuScreen>(game);
+        }
+    }
+}
