@@ -33,12 +33,26 @@ namespace Game.Tests
             return (T)game.Top;
         }
 
-        /// <summary> Presses F until the keyboard player's ship has warped in. </summary>
-        public static Player SpawnKeyboardPlayer(GameFixture game, GameScreen screen)
+        /// <summary> Gives the screen a fresh press of the keys, with the mouse at the point. </summary>
+        public static void PressAt(GameScreen screen, Point mouse, params Keys[] keys)
+        {
+            var input = new InputState();
+            input.CurrentKeyboardStates[0] = new KeyboardState(keys);
+            input.CurrentMouseState = new MouseState(mouse.X, mouse.Y, 0, ButtonState.Released, ButtonState.Released,
+                                                     ButtonState.Released, ButtonState.Released, ButtonState.Released);
+            input.LastMouseState = input.CurrentMouseState;
+            screen.HandleInput(new GameTime(), input);
+        }
+
+        /// <summary>
+        /// Presses F, with the spawn marker on the mouse at the point, until the keyboard player's
+        /// ship has warped in.
+        /// </summary>
+        public static Player SpawnKeyboardPlayer(GameFixture game, GameScreen screen, Point at = default)
         {
             Player player = PlayerManager.PlayerList[Options.IsKeyboardMouseEnabled];
             Assert.True(game.StepUntil(() => !player.Dead && !player.IsPlayerWarping, 200,
-                                       () => { if (player.Dead) game.Press(screen, Keys.F); }));
+                                       () => { if (player.Dead) PressAt(screen, at, Keys.F); }));
             return player;
         }
 

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using World_Destroyers;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// AchievementManager.AchievementTracker on the high-score tables, without the game. The
+    /// achievements and tables are static and shared with the game, so they are reset when done.
+    /// </summary>
+    public class AchievementTests
+    {
+        static Achievement Named(string name)
+        {
+            return AchievementManager.AchievementList.Single(a => a.achievementName == name);
+        }
+
+        [Fact]
+        public void AHordeRecordUnlocksTheAchievementsWhoseTargetAndTeamSizeItMeetsOnce()
+        {
+            string folder = TestData.UseFreshDataFolder();
+            if (SteamManager.Instance == null)
+            {
+                SteamManager.Initialize(null);
+            }
+            AchievementManager.InitializeAchievements();
+            HighScoreManager.Initialize();
+            try
+            {
+                // 1 200 000 points by three players: enough for any team size, not for "no more
+                // than two players", and short of the three-player target of 1 600 000.
+                HighScoreManager.HordeHighScores[3][0].Points = 1200000;
+                AchievementManager.AchievementTracker();
+                Assert.True(Named("Six Figure Horde").isAcheived);
+                Assert.False(Named("Two vs Infinite").isAcheived);
+                Assert.False(Named("Three vs Infinite").isAcheived);
+
+                // The same score by two players reaches it; the earlier ones are not shown again.
+                int shown = AchievementManager.AchievementsToDisplay.Count;
+                HighScoreManager.HordeHighScores[2][0].Points = 1200000;
+                AchievementManager.AchievementTracker();
+                int twoVsInfinite = Array.IndexOf(AchievementManager.AchievementList, Named("Two vs Infinite"));
+                Assert.Equal(new[] { twoVsInfinite }, AchievementManager.AchievementsToDisplay.Skip(shown));
+
+                // The file keeps it (the Steam calls on the way answered false).
+                string[] file = File.ReadAllLines(Path.Combine(folder, "WorldDestroyers\\Data", "AchievementFile.txt"));
+                Assert.Equal("True", file[twoVsInfinite]);
+            }
+            finally
+            {
+                AchievementManager.InitializeAchievements();
+                HighScoreManager.Initialize();
+            }
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using World_Destroyers;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class BattleTests
+    {
+        readonly GameFixture game;
+
+        public BattleTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        /// <summary> Moves the keyboard to the given slot in Options, back to the main menu. </summary>
+        void GiveKeyboardTo(string player)
+        {
+            game.Choose(game.Find<MainMenuScreen>(), "Options");
+            var options = ModeSteps.Reach<OptionsMenuScreen>(game);
+            game.Select(options, "Keyboard/Mouse: " + player);
+            game.Press(options, Keys.Escape);
+            ModeSteps.Reach<MainMenuScreen>(game);
+        }
+
+        [Fact]
+        public void BattleRoyalNeedsTwoPlayersAndEndsWithOneShipLeft()
+        {
+            var menu = ModeSteps.MainMenuWithPlayerOne(game);
+            game.Choose(menu, "Arcade");
+            game.Choose(ModeSteps.Reach<ArcadeMenuScreen>(game), "Battle");
+            var battleMenu = ModeSteps.Reach<BattleMenuScreen>(game);
+            game.Choose(battleMenu, "Play");
+            game.Step(1);
+            Assert.IsType<MessageBoxScreen>(game.Top);
+            game.Press(game.Top, Keys.Enter);
+            game.Press(ModeSteps.Reach<BattleMenuScreen>(game), Keys.Escape);
+            game.Press(ModeSteps.Reach<ArcadeMenuScreen>(game), Keys.Escape);
+            ModeSteps.Reach<MainMenuScreen>(game);
+
+            // A second player joins from the keyboard: the keyboard moves to Player2, then X.
+            GiveKeyboardTo("Player2");
+            game.Press(game.Find<BackgroundMenuScreen>(), Keys.X);
+            game.Step(2);
+            Assert.Equal(2, Options.NumberOfPlayers);
+
+            game.Choose(game.Find<MainMenuScreen>(), "Arcade");
+            game.Choose(ModeSteps.Reach<ArcadeMenuScreen>(game), "Battle");
+            battleMenu = ModeSteps.Reach<BattleMenuScreen>(game);
+            game.Select(battleMenu, "Game: Battle Royal");
+            game.Select(battleMenu, "Stock: 1");
+            game.Select(battleMenu, "Rock Density: None");
+            game.Choose(battleMenu, "Play");
+            var battle = ModeSteps.Reach<DeathmatchScreen>(game);
+
+            // Player 2 warps in from the keyboard; idle Player 1 warps in when its timer runs out
+            // and is shot down by Player 2, spending its only ship.
+            Player keyboardPlayer = ModeSteps.SpawnKeyboardPlayer(game, battle);
+            Player idlePlayer = PlayerManager.PlayerList[0];
+            Assert.True(game.StepUntil(() => !idlePlayer.Dead && !idlePlayer.IsPlayerWarping, 400));
+            Assert.Equal(DeathmatchScreen.GameStates.Playing, battle.CurrentGameState);
+            idlePlayer.PlayerHit(10000, 0, 1, Vector2.Zero);
+            game.Step(2);
+
+            Assert.Equal(DeathmatchScreen.GameStates.GameOver, battle.CurrentGameState);
+            Assert.True(idlePlayer.GameOver);
+            Assert.False(keyboardPlayer.GameOver);
+            Assert.Equal(1, keyboardPlayer.KillScore);
+            Assert.True(game.StepUntil(() => battle.CanQuit, 70));
+
+            // A starts a rematch; quitting it from the pause menu leads back to the main menu.
+            game.Press(battle, Keys.A);
+            var rematch = ModeSteps.Reach<DeathmatchScreen>(game);
+            Assert.NotSame(battle, rematch);
+            Assert.Equal(1, PlayerManager.PlayerList[0].Lives);
+            game.Press(rematch, Keys.Escape);
+            game.Choose(ModeSteps.Reach<PauseMenuScreen>(game), "Quit Game");
+            game.Press(ModeSteps.Reach<MessageBoxScreen>(game), Keys.Enter);
+            ModeSteps.Reach<MainMenuScreen>(game);
+
+            // Player 2 leaves and the keyboard goes back to Player 1.
+            game.Press(game.Find<BackgroundMenuScreen>(), Keys.Y);
+            game.Step(2);
+            GiveKeyboardTo("Player1");
+            Assert.Equal(1, Options.NumberOfPlayers);
+            Assert.Equal(0, Options.IsKeyboardMouseEnabled);
+        }
+    }
+    /// <summary>
+    /// ScoreBoardManager's winner checks for the three Battle modes, on players made for the test.
+    /// PlayerList and the mode are static and shared with the game, so they are put back after.
+    /// </summary>
+    public class BattleWinnerTests
+    {
+        static int Winner(Options.GameModes mode, float target, params Player[] players)
+        {
+            var saved = PlayerManager.PlayerList.ToList();
+            Options.GameModes savedMode = Options.CurrentGameMode;
+            float savedTarget = Options.targetScore;
+            try
+            {
+                PlayerManager.PlayerList.Clear();
+                PlayerManager.PlayerList.AddRange(players);
+                Options.CurrentGameMode = mode;
+                Options.targetScore = target;
+                return ScoreBoardManager.Update(new GameTime());
+            }
+            finally
+            {
+                PlayerManager.PlayerList.Clear();
+                PlayerManager.PlayerList.AddRange(saved);
+                Options.CurrentGameMode = savedMode;
+                Options.targetScore = savedTarget;
+            }
+        }
+
+        static Player Ship(int index, int points = 0, bool gameOver = false)
+        {
+            return new Player(null, null, Vector2.Zero, Vector2.Zero, 0)
+            {
+                PlayerIndex = index,
+                PlayerName = "Player" + (index + 1),
+                PointScore = points,
+                GameOver = gameOver
+            };
+        }
+
+        [Fact]
+        public void BattleRoyalIsWonByTheLastShipLeftAndByNobodyWhenNoneIsLeft()
+        {
+            Assert.Equal(-1, Winner(Options.GameModes.Deathmatch, 3, Ship(0), Ship(1, gameOver: true), Ship(2)));
+            Assert.Equal(2, Winner(Options.GameModes.Deathmatch, 3, Ship(0, gameOver: true), null, Ship(2)));
+            Assert.Equal(-1, Winner(Options.GameModes.Deathmatch, 3, Ship(0, gameOver: true), Ship(1, gameOver: true)));
+        }
+
+        [Fact]
+        public void PointManiaIsWonOnReachingTheTargetAndATieGoesToTheLowerSlot()
+        {
+            Assert.Equal(-1, Winner(Options.GameModes.PointMania, 300, Ship(0, 299), Ship(1, 120)));
+            Assert.Equal(1, Winner(Options.GameModes.PointMania, 300, Ship(0, 299), Ship(1, 300)));
+            Assert.Equal(0, Winner(Options.GameModes.PointMania, 300, Ship(0, 310), Ship(1, 310)));
+        }
+
+        [Fact]
+        public void BountyBrawlIsWonByTheLeaderOnceTheTargetIsReached()
+        {
+            Assert.Equal(-1, Winner(Options.GameModes.BountyBrawl, 20000, Ship(0, 15000), Ship(1, 19999)));
+            Assert.Equal(0, Winner(Options.GameModes.BountyBrawl, 20000, Ship(0, 22500), Ship(1, 20000)));
+        }
+    }
+}
