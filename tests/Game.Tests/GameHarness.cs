@@ -87,19 +87,13 @@ namespace Game.Tests
         /// </summary>
         public void Select(GameScreen menu, string entryText)
         {
-            var entries = (System.Collections.Generic.List<MenuEntry>)typeof(MenuScreen)
-                .GetField("menuEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
-            var selected = typeof(MenuScreen).GetField("selectedEntry", BindingFlags.Instance | BindingFlags.NonPublic);
-            Func<MenuEntry> current = () => entries[(int)selected.GetValue(menu)];
-            for (int i = 0; i <= entries.Count && !current().Text.StartsWith(entryText.Split(':')[0]); i++)
-            {
-                Press(menu, Keys.Down);
-            }
-            for (int i = 0; i < 12 && entryText.Contains(':') && current().Text != entryText; i++)
+            var menuScreen = (MenuScreen)menu;
+            MoveTo(menuScreen, entryText.Split(':')[0]);
+            for (int i = 0; i < 12 && entryText.Contains(':') && SelectedText(menuScreen) != entryText; i++)
             {
                 Press(menu, Keys.Right);
             }
-            Assert.StartsWith(entryText, current().Text);
+            Assert.StartsWith(entryText, SelectedText(menuScreen));
         }
 
         /// <summary> Selects the entry as Select does, then presses Enter on it. </summary>
