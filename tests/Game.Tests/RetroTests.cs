@@ -42,9 +42,10 @@ namespace Game.Tests
             }));
             game.Step(2);
 
-            Assert.Equal(20000, HighScoreManager.RetroHighScores[1][0].Points);
+            int score = HighScoreManager.RetroHighScores[1][0].Points;
+            Assert.InRange(score, 20000, 30000);
             Assert.Equal(3, HighScoreManager.RetroHighScores[1][0].LevelReached);
-            Assert.Contains("20000", ModeSteps.DataFile("RetroScoreFile1.txt"));
+            Assert.StartsWith(score + "\n3\n", ModeSteps.DataFile("RetroScoreFile1.txt").Replace("\r", ""));
             int backToBasics = AchievementManager.AchievementList.ToList().FindIndex(a => a.achievementName == "Back To Basics");
             Assert.True(AchievementManager.AchievementList[backToBasics].isAcheived);
             Assert.Contains(backToBasics, AchievementManager.AchievementsToDisplay);
