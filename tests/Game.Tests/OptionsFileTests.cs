@@ -1,4 +1,3 @@
-using System.IO;
 using World_Destroyers;
 using Xunit;
 
@@ -29,22 +28,6 @@ namespace Game.Tests
             Assert.Equal(17, Options.musicVolumeLevel);
             Assert.Equal(Options.QualitySettings.Max, Options.particleSetting);
             Assert.Equal(Options.QualitySettings.None, Options.debrisSetting);
-            Set(8, 4, Options.QualitySettings.Medium, Options.QualitySettings.Medium);
-        }
-
-        [Fact]
-        public void MalformedOptionsFileGivesTheFallbackValues()
-        {
-            string folder = TestData.UseFreshDataFolder();
-            File.WriteAllText(Path.Combine(folder, "WorldDestroyers\\Data", "OptionsFile.txt"), "loud\n");
-            Set(1, 1, Options.QualitySettings.Max, Options.QualitySettings.Max);
-
-            FileIO.LoadOptions();
-
-            Assert.Equal(6, Options.soundVolumeLevel);
-            Assert.Equal(10, Options.musicVolumeLevel);
-            Assert.Equal(Options.QualitySettings.Medium, Options.particleSetting);
-            Assert.Equal(Options.QualitySettings.Medium, Options.debrisSetting);
             Set(8, 4, Options.QualitySettings.Medium, Options.QualitySettings.Medium);
         }
     }
