@@ -985,7 +985,7 @@ namespace World_Destroyers
                                     // levels, so bronze adds 1, silver 2 and gold 3. The full
                                     // story at gold gives 40 × 3 = 120, which is why 60 is called
                                     // "half" and 80 averages a silver per mission.
-                                    for (int m = AchievementList[i].minLevel; m < AchievementList[i].maxLevel; m++)
+                                    for (int m = AchievementList[i].minLevel; m <= AchievementList[i].maxLevel; m++)
                                     {
                                         howMany += StoryValues.StoryMedalProgressArray[AchievementList[i].numPlayers][m];
                                     }
