@@ -289,6 +289,8 @@ namespace World_Destroyers
                 if (currentFrame == frameCount)
                 {
                     currentFrame = 0;
+                    currentCol = 0;
+                    currentRow = 0;
                     if(!Looping)
                     {Active = false;}
                 }
@@ -296,6 +298,8 @@ namespace World_Destroyers
                 if (true == firstUpdate)
                 {
                     currentFrame = 0;
+                    currentCol = 0;
+                    currentRow = 0;
                     firstUpdate = false;
                 }
 			}
