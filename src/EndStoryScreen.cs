@@ -228,7 +228,7 @@ namespace World_Destroyers
             {
                 case GameStates.Playing:
                     // Gamepad i belongs to player i, but the keyboard is always read from slot 0,
-                    // so it is tested once for each non-null player.
+                    // so the loop stops at the first player whose input advances the page set.
                     for (int i = PlayerManager.PlayerList.Count - 1; i >= 0; i--)
                     {
                         if (PlayerManager.PlayerList[i] != null)
@@ -259,6 +259,7 @@ namespace World_Destroyers
                                     // 90 + the difficulty value.
                                     CurrentGameState = GameStates.GameOver;
                                 }
+                                break;
                             }//end advance instructions or starting introduction
                         }
                     }//end update                    
@@ -274,6 +275,7 @@ namespace World_Destroyers
                                     input.CurrentKeyboardStates[0], input.LastKeyboardStates[0]))
                                 {
                                     LoadingScreen.Load(ScreenManager, true, null, new CreditsScreen(true)); //load credits screen
+                                    break;
                                 }                               
                             }
                         }//end loop through players
