@@ -122,6 +122,7 @@ namespace World_Destroyers
                     // strength. A 30 damage pellet against 10 shields: 15 applied, shields reach
                     // -5, so 10 goes to the hull.
                     passAlongDamage = -1 * Shields / shieldsDamageMultiplier; // if taken through shield, adjust accordingly
+                    Shields = 0f;
                     if (Health < passAlongDamage)
                     {
                         // Credits only the health actually removed: with 40 health left and 100
