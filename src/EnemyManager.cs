@@ -607,8 +607,6 @@ namespace World_Destroyers
                 AddAsteroid(asteroidSpawnPosition, asteroidInitialVelocity, 2, asteroidRotationAngle, ShieldHPRechargeDelay, false);
             }
 
-            AddAsteroid(asteroidSpawnPosition, asteroidInitialVelocity, 2, asteroidRotationAngle, ShieldHPRechargeDelay, false);
-
             // The arrow is turned 180° from the rock's heading.
             EffectsManager.AddIncomingEnemyArrow(warningBatchPosition, asteroidRotationAngle + DegToRad(180f), 0f, isBatchSoundPlayer);
         }
