@@ -509,7 +509,7 @@ namespace World_Destroyers
                 // that resets the lock, so the player must stay caught for ReticleLockOnInterval
                 // ms in a row.
                 Vector2 reticleDirection = playerPosition - ReticleSprite.Position;
-                if (reticleDirection.X != 0 && reticleDirection.Y != 0)
+                if (reticleDirection.X != 0 || reticleDirection.Y != 0)
                 {
                     reticleDirection.Normalize();
                 }
@@ -707,6 +707,10 @@ namespace World_Destroyers
             LaserBeamAnimation.Update(gameTime);
             CheckLaserBeamHit(LaserBeamAnimation.Position, LaserBeamAnimation.Angle);
 
+            CannonPeircedTop = false;
+            CannonPeircedBottom = false;
+            CannonPeircedLeft = false;
+            CannonPeircedRight = false;
             // Only one of top/bottom and one of left/right can be set per frame. The 50 px margin
             // matches the hit radius used in CheckLaserBeamHit.
             if (CannonEndPosition.Y < 50)
