@@ -617,6 +617,8 @@ namespace World_Destroyers
                         squadCycle[1] = SquadTypes.Regular;
                         squadCycle[2] = SquadTypes.Regular;
                         squadCycle[3] = SquadTypes.Regular;
+                        squadCycle[4] = SquadTypes.Regular;
+                        squadCycle[5] = SquadTypes.Regular;
 
                         squadCycle[6] = SquadTypes.Elite;
                         shipTimerInterval *= 0.46666f;
