@@ -348,10 +348,12 @@ namespace World_Destroyers
                                         CheckSaveStoryFile();
                                         currentLevel++;
                                         LoadingScreen.Load(ScreenManager, true, null, new BriefingScreen(currentLevel, null));
+                                        return;
                                     }
                                     else if (PlayerManager.PlayerList[i].HandleIsBPressed(input.CurrentGamePadStates[i], input.LastGamePadStates[i], input.CurrentKeyboardStates[0], input.LastKeyboardStates[0]))
                                     {
                                         LoadingScreen.Load(ScreenManager, true, null, new MineScreen(currentLevel, mineLevelToLoad));
+                                        return;
                                     }
                                 }
                                 else
@@ -359,10 +361,12 @@ namespace World_Destroyers
                                     if (PlayerManager.PlayerList[i].HandleIsAPressed(input.CurrentGamePadStates[i], input.LastGamePadStates[i], input.CurrentKeyboardStates[0], input.LastKeyboardStates[0]))
                                     {
                                         LoadingScreen.Load(ScreenManager, true, null, new MineScreen(-1, mineLevelToLoad));
+                                        return;
                                     }
                                     else if (PlayerManager.PlayerList[i].HandleIsBPressed(input.CurrentGamePadStates[i], input.LastGamePadStates[i], input.CurrentKeyboardStates[0], input.LastKeyboardStates[0]))
                                     {
                                         LoadingScreen.Load(ScreenManager, true, null, new BackgroundMenuScreen(), new MainMenuScreen());
+                                        return;
                                     }
                                 }
                             }
@@ -567,7 +571,7 @@ namespace World_Destroyers
 
         void DrawGameOverMessages(SpriteBatch spriteBatch)
         {
-            if (currentLevel > 0)
+            if (currentLevel >= 0)
             {
                 spriteBatch.DrawString(gameFont, Info.ContinueToNextMissionString, new Vector2(960, 940), Color.White, 0, new Vector2(gameFont.MeasureString(Info.ContinueToNextMissionString).X / 2, 0), 1.5f, SpriteEffects.None, 0.1f);
                 spriteBatch.DrawString(gameFont, Info.ReplayLevelStringB, new Vector2(960, 980), Color.White, 0, new Vector2(gameFont.MeasureString(Info.ReplayLevelStringB).X / 2, 0), 1.5f, SpriteEffects.None, 0.1f);
