@@ -156,6 +156,10 @@ namespace World_Destroyers
                 Options.CurrentDifficulty = Options.DifficultyModes.Catastrophic;
             }
             Options.UpdateDifficulty();
+            if (startingLevel > StoryValues.maxLevelAllowed)
+            {
+                startingLevel = 0;
+            }
             SetMenuEntryText();
         }
 
