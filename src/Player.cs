@@ -1255,9 +1255,9 @@ namespace World_Destroyers
                 else
                 {
                     this.ExhaustAnimation[0].Active = false;
-                    // Normalize needs a nonzero vector. Drag is skipped while either velocity
-                    // component is exactly zero.
-                    if (Velocity.X != 0 && Velocity.Y != 0)
+                    // Normalize needs a nonzero vector. Drag is skipped while the velocity is
+                    // exactly zero.
+                    if (Velocity.X != 0 || Velocity.Y != 0)
                     {
                         Vector2 RelativeVelocity = -1 * Vector2.Normalize(Velocity);
                         // Drag is 0.14 per frame above speed 5 and 0.01 below, so the ship sheds
@@ -1409,7 +1409,7 @@ namespace World_Destroyers
                 else
                 {
                     this.ExhaustAnimation[0].Active = false;
-                    if (Velocity.X != 0 && Velocity.Y != 0)
+                    if (Velocity.X != 0 || Velocity.Y != 0)
                     {
                         Vector2 RelativeVelocity = -1 * Vector2.Normalize(Velocity);
                         if (Velocity.Length() > 5)
