@@ -121,6 +121,9 @@ namespace World_Destroyers
         {
             ClearLists();
 
+            HealthHelperCounter = 0;
+            HealthHelperDelayCounter = 0;
+
             if (Options.CurrentGameMode == Options.GameModes.Horde)
             {
                 if (Options.IsDemoMode)
@@ -763,8 +766,8 @@ namespace World_Destroyers
                                         // from AvailableHealthList, so it still works on a level
                                         // whose health list is empty, such as 42.
                                         newTypeInt = 51;
-                                        // This delay and HealthHelperCounter are reset only by
-                                        // SetupLevelPowerUps.
+                                        // This delay and HealthHelperCounter are reset by Initialize
+                                        // and SetupLevelPowerUps.
                                         HealthHelperDelayCounter = 2; 
                                         HealthHelperCounter += 1;
                                         break;
