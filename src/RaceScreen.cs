@@ -407,6 +407,7 @@ namespace World_Destroyers
                                         CheckSaveStoryFile();
                                         currentLevel = currentLevel + 1;
                                         LoadingScreen.Load(ScreenManager, true, null, new BriefingScreen(currentLevel));
+                                        return;
                                     }
                                     else if (PlayerManager.PlayerList[k].HandleIsBPressed(input.CurrentGamePadStates[k], input.LastGamePadStates[k], input.CurrentKeyboardStates[0], input.LastKeyboardStates[0]))
                                     {
@@ -617,7 +618,7 @@ namespace World_Destroyers
         }
         private void DrawGameOverMessages(SpriteBatch spriteBatch)
         {
-            // Prompt text by level range: above 60, 1 to 60, and 0 or below.
+            // Prompt text by level range: above 60, 0 to 60, and below 0.
             if (currentLevel > 60)
             {
                 spriteBatch.DrawString(gameFont, Info.ContinueToLevelSelectString,
@@ -629,7 +630,7 @@ namespace World_Destroyers
                         0, new Vector2(gameFont.MeasureString(Info.ReplayLevelStringB).X / 2, 0), 1.5f,
                         SpriteEffects.None, .1f);
             }
-            else if (currentLevel > 0)
+            else if (currentLevel >= 0)
             {
                 spriteBatch.DrawString(gameFont, Info.ContinueToNextMissionString,
                         new Vector2(960, 940), Color.White,
