@@ -155,7 +155,7 @@ namespace World_Destroyers
 
         public void RotateTo(Vector2 direction)
         {
-            Rotation = (float)Math.Atan2((direction.Y), (direction.X));
+            Rotation = VectorToAngle(direction);
         }
 
         #region get directions
