@@ -2143,9 +2143,9 @@ namespace World_Destroyers
 
             for (int i = 0; i < number; i++)
             {
-                // startTime accumulates interval × i, so the gaps widen. With start S, interval
-                // 1000 and four waves, they deploy at S, S+1000, S+3000 and S+6000.
-                startTime += interval * i;
+                // startTime advances by interval after the first wave, so the gaps are even. With
+                // start S, interval 1000 and four waves, they deploy at S, S+1000, S+2000 and S+3000.
+                startTime += (i > 0) ? interval : 0;
                 if (type == 0)
                 {
                     AddFighter(11, pos, startTime, isBatchSound);
