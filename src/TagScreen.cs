@@ -266,6 +266,17 @@ namespace World_Destroyers
                     }
 
                     break;
+
+                case GameStates.GameOver:
+
+                    if (CanQuit &&
+                        ((gamePadState.IsButtonDown(Buttons.A) && input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.A)) ||
+                         (keyboardState.IsKeyDown(Keys.Enter) && input.LastKeyboardStates[playerIndex].IsKeyUp(Keys.Enter))))
+                    {
+                        LoadingScreen.Load(ScreenManager, true, null, new BackgroundMenuScreen(), new MainMenuScreen());
+                    }
+
+                    break;
             }
             
         }
