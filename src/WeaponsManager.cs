@@ -710,6 +710,7 @@ namespace World_Destroyers
                 }
 
                 // The inventory total is capped at this weapon's MaxAmmo right after the merge.
+                thisWeapon.Ammo = ammoCount;
                 WeaponInventory[index].weapon[thisWeapon.Type].Add(thisWeapon);
                 if (WeaponInventory[index].weapon[thisWeapon.Type].Ammo > thisWeapon.MaxAmmo)
                 {
