@@ -203,7 +203,7 @@ namespace World_Destroyers
                 if (chasingRangeCounter >= chasingRangeCutOff || (PlayerManager.PlayerList[playerBeingTracked].Active == false))
                 {
                     Vector2 brakeVec;
-                    if (Velocity.X != 0 && Velocity.Y != 0)
+                    if (Velocity.X != 0 || Velocity.Y != 0)
                     {
                         // Thrusts against the current motion until both velocity components drop
                         // below 1. The head then stops and switches to Missiles.

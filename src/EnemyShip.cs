@@ -516,7 +516,7 @@ namespace World_Destroyers
             // Out of range, friction removes frictionPower (0.5) of speed per frame along the
             // direction of travel, and velocity snaps to zero once both components fall under
             // 0.05. A speed of 2 takes 4 frames to stop.
-            if (Velocity.X != 0 && Velocity.Y != 0)
+            if (Velocity.X != 0 || Velocity.Y != 0)
             {
                 Vector2 reverseDirection = -1 * Vector2.Normalize(Velocity);
                 Velocity += frictionPower * reverseDirection;

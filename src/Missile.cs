@@ -441,7 +441,7 @@ namespace World_Destroyers
                 else if (Type == (int)MissileTypes.MAGNET)
                     Velocity = 13f * forceScale * AngleToVector(Rotation);
             }
-            else if (Velocity.X != 0 && Velocity.Y != 0)
+            else if (Velocity.X != 0 || Velocity.Y != 0)
             {
                 Vector2 decelAccel = -1f * Vector2.Normalize(Velocity);
                 Velocity += 0.5f * decelAccel;
