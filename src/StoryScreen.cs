@@ -491,6 +491,7 @@ namespace World_Destroyers
                                         currentLevel += 1;
 
                                         LoadingScreen.Load(ScreenManager, true, null, new BriefingScreen(currentLevel, null));
+                                        return;
                                     }
                                 }
                                 else if (PlayerManager.PlayerList[playerIndex2].HandleIsBPressed(input.CurrentGamePadStates[playerIndex2],
