@@ -54,5 +54,36 @@ namespace Game.Tests
                 HighScoreManager.Initialize();
             }
         }
+
+        [Fact]
+        public void CombinedMedalsCountEveryMissionUpToTheLast()
+        {
+            TestData.UseFreshDataFolder();
+            if (SteamManager.Instance == null)
+            {
+                SteamManager.Initialize(null);
+            }
+            AchievementManager.InitializeAchievements();
+            StoryValues.InitializeMedalPinArrays();
+            try
+            {
+                // Silver on missions 1 to 39 is 78 of the 80 needed; silver on mission 40 makes 80.
+                Achievement medals = Named("Need Space To Hang All These");
+                for (int mission = 1; mission < 40; mission++)
+                {
+                    StoryValues.StoryMedalProgressArray[medals.numPlayers][mission] = 2;
+                }
+                AchievementManager.AchievementTracker();
+                Assert.False(medals.isAcheived);
+                StoryValues.StoryMedalProgressArray[medals.numPlayers][40] = 2;
+                AchievementManager.AchievementTracker();
+                Assert.True(medals.isAcheived);
+            }
+            finally
+            {
+                AchievementManager.InitializeAchievements();
+                StoryValues.InitializeMedalPinArrays();
+            }
+        }
     }
 }

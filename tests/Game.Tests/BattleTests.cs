@@ -16,16 +16,6 @@ namespace Game.Tests
             this.game = game;
         }
 
-        /// <summary> Moves the keyboard to the given slot in Options, back to the main menu. </summary>
-        void GiveKeyboardTo(string player)
-        {
-            game.Choose(game.Find<MainMenuScreen>(), "Options");
-            var options = ModeSteps.Reach<OptionsMenuScreen>(game);
-            game.Select(options, "Keyboard/Mouse: " + player);
-            game.Press(options, Keys.Escape);
-            ModeSteps.Reach<MainMenuScreen>(game);
-        }
-
         [Fact]
         public void BattleRoyalNeedsTwoPlayersAndEndsWithOneShipLeft()
         {
@@ -42,7 +32,7 @@ namespace Game.Tests
             ModeSteps.Reach<MainMenuScreen>(game);
 
             // A second player joins from the keyboard: the keyboard moves to Player2, then X.
-            GiveKeyboardTo("Player2");
+            ModeSteps.GiveKeyboardTo(game, "Player2");
             game.Press(game.Find<BackgroundMenuScreen>(), Keys.X);
             game.Step(2);
             Assert.Equal(2, Options.NumberOfPlayers);
@@ -53,6 +43,7 @@ namespace Game.Tests
             game.Select(battleMenu, "Game: Battle Royal");
             game.Select(battleMenu, "Stock: 1");
             game.Select(battleMenu, "Rock Density: None");
+            game.Select(battleMenu, "Weapons Set: Nukes Only");
             game.Choose(battleMenu, "Play");
             var battle = ModeSteps.Reach<DeathmatchScreen>(game);
 
@@ -62,6 +53,15 @@ namespace Game.Tests
             Player idlePlayer = PlayerManager.PlayerList[0];
             Assert.True(game.StepUntil(() => !idlePlayer.Dead && !idlePlayer.IsPlayerWarping, 400));
             Assert.Equal(DeathmatchScreen.GameStates.Playing, battle.CurrentGameState);
+            // Unlimited nukes start at the full load, not at a pickup's basic amount.
+            Assert.Equal(new Weapon((int)Weapon.Types.NukeMissile).MaxAmmo,
+                         WeaponsManager.WeaponInventory[keyboardPlayer.PlayerIndex].weapon[(int)Weapon.Types.NukeMissile].Ammo);
+            // Ships coasting straight along an axis slow down, by pad and by keyboard alike.
+            idlePlayer.Velocity = new Vector2(6, 0);
+            keyboardPlayer.Velocity = new Vector2(0, -6);
+            game.Step(5);
+            Assert.InRange(idlePlayer.Velocity.X, 1, 5.9f);
+            Assert.InRange(keyboardPlayer.Velocity.Y, -5.9f, -1);
             idlePlayer.PlayerHit(10000, 0, 1, Vector2.Zero);
             game.Step(2);
 
@@ -84,7 +84,7 @@ namespace Game.Tests
             // Player 2 leaves and the keyboard goes back to Player 1.
             game.Press(game.Find<BackgroundMenuScreen>(), Keys.Y);
             game.Step(2);
-            GiveKeyboardTo("Player1");
+            ModeSteps.GiveKeyboardTo(game, "Player1");
             Assert.Equal(1, Options.NumberOfPlayers);
             Assert.Equal(0, Options.IsKeyboardMouseEnabled);
         }

@@ -25,6 +25,16 @@ namespace Game.Tests
             return game.Find<MainMenuScreen>();
         }
 
+        /// <summary> Moves the keyboard to the given slot in Options, back to the main menu. </summary>
+        public static void GiveKeyboardTo(GameFixture game, string player)
+        {
+            game.Choose(game.Find<MainMenuScreen>(), "Options");
+            var options = Reach<OptionsMenuScreen>(game);
+            game.Select(options, "Keyboard/Mouse: " + player);
+            game.Press(options, Keys.Escape);
+            Reach<MainMenuScreen>(game);
+        }
+
         /// <summary> Steps until a screen of type T is on top and active, and returns it. </summary>
         public static T Reach<T>(GameFixture game, int maxFrames = 300) where T : GameScreen
         {

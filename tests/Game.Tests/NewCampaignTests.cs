@@ -44,6 +44,17 @@ namespace Game.Tests
             game.Press(settings, Keys.Right);
             game.Press(settings, Keys.Right);
             Assert.Equal("Starting Point: Level 3", entries[1].Text);
+            // Back to Catastrophic, where nothing is cleared: the level falls back to the tutorial.
+            game.Press(settings, Keys.Up);
+            game.Press(settings, Keys.Left);
+            Assert.Equal("Starting Point: Tutorial", entries[1].Text);
+            game.Press(settings, Keys.Right);
+            game.Press(settings, Keys.Down);
+            for (int level = 1; level <= 3; level++)
+            {
+                game.Press(settings, Keys.Right);
+            }
+            Assert.Equal("Starting Point: Level 3", entries[1].Text);
 
             game.Press(settings, Keys.Down);
             game.Press(settings, Keys.Enter);

@@ -58,6 +58,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithTwoPlayersOnePressOnTheClearedMissionOpensTheNextBriefing()
+        {
+            StorySteps.FreshSaveData();
+            StorySteps.JoinAtMainMenu(game);
+            // A second player joins from the keyboard; every joined player reads that keyboard.
+            ModeSteps.GiveKeyboardTo(game, "Player2");
+            game.Press(game.Find<BackgroundMenuScreen>(), Keys.X);
+            game.Step(2);
+            Assert.Equal(2, Options.NumberOfPlayers);
+            StorySteps.SaveSlot(3, 2, Options.DifficultyModes.Relaxed, 4, 0, 0);
+            StorySteps.ContinueSlot(game, 3);
+            game.Press(game.Top, Keys.Y);
+            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
+            var mission = (StoryScreen)game.Top;
+            game.Step(2);
+            StorySteps.DestroyAllEnemies();
+
+            Assert.True(game.StepUntil(() => StorySteps.Field<bool>(mission, "CanAdvance")));
+            game.Press(mission, Keys.Enter);
+            Assert.True(game.StepUntil(() => game.Top is BriefingScreen && game.Top.IsActive));
+            Assert.Equal(5, StorySteps.Level(game.Find<BriefingScreen>()));
+            StorySteps.QuitToMainMenu(game);
+            game.Press(game.Find<BackgroundMenuScreen>(), Keys.Y);
+            game.Step(2);
+            ModeSteps.GiveKeyboardTo(game, "Player1");
+            Assert.Equal(1, Options.NumberOfPlayers);
+        }
+
+        [Fact]
         public void FailedMissionKeepsTheLevelAndOffersRetryOrTheMainMenu()
         {
             string data = StorySteps.FreshSaveData();
