@@ -34,7 +34,7 @@ namespace World_Destroyers
         public static class GridSideStart
         {
             /// <summary>
-            /// Judgement: 0, no delay. The mine is added when its preview has finished fading in
+            /// 0, no delay. The mine is added when its preview has finished fading in
             /// at that spot, so it appears at once.
             /// </summary>
             public const int Right = 0;
@@ -42,7 +42,7 @@ namespace World_Destroyers
 
         /// <summary>
         /// WeaponsManager.AddExplosion types (0 standard, 1 nuke, 2 small, 3 vortex). The vortex
-        /// has no case, so it throws no debris. Judgement: the bigger debris (Grand) goes with the
+        /// has no case, so it throws no debris. The bigger debris (Grand) goes with the
         /// biggest explosion, the nuke; None, the minimal puff, with the small explosion of the
         /// disruptor and the mini missiles.
         /// </summary>
@@ -95,7 +95,7 @@ namespace World_Destroyers
             SpinningOrbiterBlue = 101,
             /// <summary> Projectile 102, the UFO's laser (red, like the UFO glow). </summary>
             SpinningOrbiterRed = 102,
-            /// <summary> Judgement: projectile 4, the charged Plasma Cannon shot. </summary>
+            /// <summary> Projectile 4, the charged Plasma Cannon shot. </summary>
             ChargeSpinner = 4,
             /// <summary> Missile 13, the Death Flower, which launches 30 missiles. </summary>
             MissileLauncher = 13
@@ -211,7 +211,7 @@ namespace World_Destroyers
 
     /// <summary>
     /// Frames of the boss and boss head sheets by health quarter, One being the lowest.
-    /// Judgement: frame 0 is undamaged, as the attached boss turret always shows frame 0 of the
+    /// Frame 0 is undamaged, as the attached boss turret always shows frame 0 of the
     /// head sheet, and the freed head starts at full health.
     /// </summary>
     enum ShipTextureHealthLevel
@@ -238,7 +238,7 @@ namespace World_Destroyers
 
         /// <summary>
         /// From this difficulty the briefing warns that the Vortex Bomb "can hurt you too".
-        /// Judgement: Challenging, the difficulty from which CollisionManager lets a vortex hit its
+        /// Challenging, the difficulty from which CollisionManager lets a vortex hit its
         /// own team, so the warning shows exactly where it is true.
         /// </summary>
         public const Options.DifficultyModes Ridiculous = Options.DifficultyModes.Challenging;

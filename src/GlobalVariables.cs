@@ -50,7 +50,7 @@ namespace World_Destroyers
         }
 
         /// <summary>
-        /// Destroyer.TurretType as EnemyManager.AddDestroyer sets it. Judgement from the turret
+        /// Destroyer.TurretType as EnemyManager.AddDestroyer sets it. From the turret
         /// textures and shots: 0 is the basic bullet turret (the default), 1 the "TurretII" bullet
         /// turret with two alternating barrels, 2 the laser turret (AllPerfect destroyers).
         /// </summary>
@@ -59,14 +59,14 @@ namespace World_Destroyers
         /// <summary>
         /// The weaponClass Enemy.EnemyHit receives: 0 bullets (Projectile.Class), 1 lasers,
         /// -1 a player ramming the enemy or a shock wave (CollisionManager, ShockWave).
-        /// Judgement: PlayerLaser is -1, so a hunter-seeker that dies crashing into a player pays
+        /// PlayerLaser is -1, so a hunter-seeker that dies crashing into a player pays
         /// no Bounty Brawl points and a nuke missile rammed by a player goes off as a nuke.
         /// </summary>
         public enum WeaponClass { PlayerLaser = -1, Pellet = 0, Laser = 1 }
 
         /// <summary>
         /// The weaponClass Player.PlayerHit receives: 1 lasers, 2 explosions and rams (they carry
-        /// a knock-back velocity), -1 walls. Judgement: TORPEDO is 0, the bullet class, since -1
+        /// a knock-back velocity), -1 walls. TORPEDO is 0, the bullet class, since -1
         /// means no weapon at all.
         /// </summary>
         public enum WeaponClasses { TORPEDO = 0, LASER = 1, MINE = 2 }
@@ -98,7 +98,7 @@ namespace World_Destroyers
         /// <summary>
         /// Horde points per asteroid. Retro pays Small, Medium / 2 and Large / 5, which gives the
         /// classic 100, 50 and 20 (its UFOs pay the classic 200 and 1000) only when all three are
-        /// 100. Judgement: Giant, used only by Horde, is 100 like the others.
+        /// 100. Giant, used only by Horde, is 100 like the others.
         /// </summary>
         public const int PointAsteroidSmall = 100;
         public const int PointAsteroidMedium = 100;

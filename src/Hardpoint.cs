@@ -14,7 +14,7 @@ namespace World_Destroyers
     {
         public int HardpointType;
         /// <summary>
-        /// Named HardpointType values for the boss. Judgement, by analogy with Destroyer, where an
+        /// Named HardpointType values for the boss, by analogy with Destroyer, where an
         /// attached 1 steers before any 0 and 8-9 are the shields: CORE 1, WEAPON 0, shields 8, 9.
         /// </summary>
         public enum Type { WEAPON = 0, CORE = 1, SMALL_SHIELD = 8, LARGE_SHIELD = 9 }

@@ -24,7 +24,7 @@ namespace World_Destroyers
 
         /// <summary>
         /// Milliseconds between shots, by weapon type; the game runs at 30 updates a second, so
-        /// one update is about 33 ms. Judgement: the Gatling Gun "fires much more rapidly than the
+        /// one update is about 33 ms. The Gatling Gun "fires much more rapidly than the
         /// Machine Gun", the Spread Gun and Disruptor are slow heavy shots, Plasma only needs a
         /// short pause after a release (charging waits for the cooldown), missiles launch a few
         /// times a second while the trigger is held, and bots and supers are spaced well apart.

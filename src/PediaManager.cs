@@ -64,7 +64,7 @@ namespace World_Destroyers
             PediaList.Clear();
             PediaListOrder.Clear();
 
-            // Judgement: the game ships no Pedia text, so these pages are written from the
+            // The game ships no Pedia text, so these pages are written from the
             // briefings, tips and weapon behaviour found in the rest of the game.
             string[,] pages =
             {

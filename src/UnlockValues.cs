@@ -44,7 +44,7 @@ namespace World_Destroyers
         /// </summary>
         public static void InitializeUnlockArrays()
         {
-            // Judgement, from the challenge briefings (Info.cs 60-65) and the achievement list.
+            // From the challenge briefings (Info.cs 60-65) and the achievement list.
             // Challenge 1 replays an early mission and is open once the Challenge menu is, which
             // already needs mission 1 cleared. Challenges 2 to 5 are set at points of the story,
             // and each opens with the Genuine story achievement for that point: mission 19 (the
@@ -64,7 +64,7 @@ namespace World_Destroyers
                 104 // Challenge 6: Wanna Challenge? (challenges 1 to 5 on Genuine)
             };
 
-            // Judgement: each page opens with an achievement earned in or after the mission
+            // Each page opens with an achievement earned in or after the mission
             // that introduces its subject, preferring one whose description names it. The pages
             // are listed in PediaManager.InitializePedia.
             PediaPageUnlockArray = new int[43]

@@ -87,16 +87,16 @@ namespace World_Destroyers
         /// <summary>
         /// The second argument says where the weapon comes from. Every loadout caller
         /// (WeaponsManager, StoryManager's custom levels) passes 0 and relies on the constructor
-        /// ammo (WeaponsManager.cs:335-336: Horde gives "the MG and the basic missile at their
-        /// constructor ammo"), and only the supply crate (PowerUp.cs:87) passes 1. So 0 starts the
-        /// weapon at BasicAmmo and 1 at PowerUpAmmo, the crate amount; PowerUp.cs:88 then sets
+        /// ammo (WeaponsManager.Initialize: Horde gives "the MG and the basic missile at their
+        /// constructor ammo"), and only the supply crate (the PowerUp constructor) passes 1. So 0 starts the
+        /// weapon at BasicAmmo and 1 at PowerUpAmmo, the crate amount; the PowerUp constructor then sets
         /// the same PowerUpAmmo again.
         /// </summary>
         public Weapon(int type, int source)
         {
             Type = type;
 
-            // Judgement: no caller states these amounts except where noted; they are scaled to
+            // No caller states these amounts except where noted; they are scaled to
             // the HUD (86 px gauge, low-ammo icons 12 px apart for missiles and 15-17 px for bots)
             // and to the briefing texts.
             switch (type)
