@@ -16,23 +16,23 @@ namespace World_Destroyers
             StoryValues.IsPlayingStoryFile = false;
 
             MenuEntry battle = new MenuEntry("Battle", "Fight each other for points or survival. \nSpice things up with various settings.");
-            MenuEntry survival = new MenuEntry("Horde", "Join forces and try to survive against \nendless waves of enemies.");
-            MenuEntry gldr = new MenuEntry("Retro", "Team up in this nostalgic throwback. \nPlayers and enemies are all destroyed \nin one hit.");
+            MenuEntry horde = new MenuEntry("Horde", "Join forces and try to survive against \nendless waves of enemies.");
+            MenuEntry retro = new MenuEntry("Retro", "Team up in this nostalgic throwback. \nPlayers and enemies are all destroyed \nin one hit.");
             MenuEntry race = new MenuEntry("Race", "Compete against each other to see who can \nhandle their ship best around various courses.");
             MenuEntry mineSweep = new MenuEntry("Mine Sweep", "See who can return the most mines to \ntheir safe zone before time runs out.");
             MenuEntry back = new MenuEntry("Back", "");
 
             battle.Selected += BattleMenuEntrySelected;
-            survival.Selected += HordeMenuEntrySelected;
-            gldr.Selected += RetroMenuEntrySelected;
+            horde.Selected += HordeMenuEntrySelected;
+            retro.Selected += RetroMenuEntrySelected;
             race.Selected += RaceMenuEntrySelected;
             mineSweep.Selected += MineSweepMenuEntrySelected;
 
             back.Selected += OnCancel;
 
             MenuEntries.Add(battle);
-            MenuEntries.Add(survival);
-            MenuEntries.Add(gldr);
+            MenuEntries.Add(horde);
+            MenuEntries.Add(retro);
             // Demo mode is checked only once, at construction. In the demo, Race and Mine Sweep
             // are left out and Back sits at index 3 instead of 5.
             if (Options.IsDemoMode == false)
