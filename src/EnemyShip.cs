@@ -550,8 +550,7 @@ namespace World_Destroyers
 
                 // The tint goes from full red at 10 to white at 0. A counter of 5 gives the
                 // midpoint.
-                Color test = Color.Lerp(Color.White, Color.Red, ImpactCounter / 10f);
-                Animations.Color = test;
+                Animations.Color = Color.Lerp(Color.White, Color.Red, ImpactCounter / 10f);
 
                 // Next(0, 7) - 3 shakes the sprite by -3 to +3 pixels on each axis while it
                 // flashes.

@@ -1049,14 +1049,12 @@ namespace World_Destroyers
         public void AddFighterSquadron5Type1(Vector2 position, float angle, int deployDelay)
         {
             EnemyManager.AddEnemyShip(position, Vector2.Zero, 12, angle, deployDelay, false, false);
-            Vector2 var = AngleToVector(angle + DegToRad(135));
-            EnemyManager.AddEnemyShip(position + 80*var, Vector2.Zero, 11, angle, deployDelay, false, false);
-            Vector2 var2 = AngleToVector(angle - DegToRad(135));
-            EnemyManager.AddEnemyShip(position + 80 * var2, Vector2.Zero, 11, angle, deployDelay, false, false);
-            Vector2 var3 = AngleToVector(angle + DegToRad(135));
-            EnemyManager.AddEnemyShip(position + 160 * var3, Vector2.Zero, 11, angle, deployDelay, false, false);
-            Vector2 var4 = AngleToVector(angle - DegToRad(135));
-            EnemyManager.AddEnemyShip(position + 160*var4, Vector2.Zero, 11, angle, deployDelay, false, false);
+            Vector2 backRight = AngleToVector(angle + DegToRad(135));
+            EnemyManager.AddEnemyShip(position + 80*backRight, Vector2.Zero, 11, angle, deployDelay, false, false);
+            Vector2 backLeft = AngleToVector(angle - DegToRad(135));
+            EnemyManager.AddEnemyShip(position + 80 * backLeft, Vector2.Zero, 11, angle, deployDelay, false, false);
+            EnemyManager.AddEnemyShip(position + 160 * backRight, Vector2.Zero, 11, angle, deployDelay, false, false);
+            EnemyManager.AddEnemyShip(position + 160*backLeft, Vector2.Zero, 11, angle, deployDelay, false, false);
         }
 
         public void AddUFO(int deployDelay)
