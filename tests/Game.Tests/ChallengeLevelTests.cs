@@ -42,10 +42,7 @@ namespace Game.Tests
             Assert.True(game.StepUntil(() => game.Top is BriefingScreen && game.Top.IsActive));
             Assert.Equal(60, StorySteps.Level(game.Find<BriefingScreen>()));
 
-            game.Press(game.Top, Keys.Y);
-            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
-            var mission = (StoryScreen)game.Top;
-            game.Step(2);
+            var mission = StorySteps.SkipBriefing(game);
             StorySteps.DestroyAllEnemies();
             Assert.True(game.StepUntil(() => StorySteps.Field<bool>(mission, "CanAdvance")));
             Assert.Equal("1", File.ReadAllLines(Path.Combine(data, "PinFileRelaxed1.txt"))[60]);

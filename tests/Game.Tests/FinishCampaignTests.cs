@@ -26,10 +26,7 @@ namespace Game.Tests
             StorySteps.JoinAtMainMenu(game);
             StorySteps.SaveSlot(4, 1, Options.DifficultyModes.Relaxed, 40, 12, 0);
             StorySteps.ContinueSlot(game, 4);
-            game.Press(game.Top, Keys.Y);
-            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
-            var mission = (StoryScreen)game.Top;
-            game.Step(2);
+            var mission = StorySteps.SkipBriefing(game);
             StorySteps.DestroyAllEnemies();
             Assert.True(game.StepUntil(() => StorySteps.Field<bool>(mission, "CanAdvance")));
             Assert.Equal(new[] { "1", "Relaxed", "41", "12" }, File.ReadAllLines(Path.Combine(data, "StorySaveFile4.txt")).Take(4));

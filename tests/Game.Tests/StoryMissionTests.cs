@@ -69,10 +69,7 @@ namespace Game.Tests
             Assert.Equal(2, Options.NumberOfPlayers);
             StorySteps.SaveSlot(3, 2, Options.DifficultyModes.Relaxed, 4, 0, 0);
             StorySteps.ContinueSlot(game, 3);
-            game.Press(game.Top, Keys.Y);
-            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
-            var mission = (StoryScreen)game.Top;
-            game.Step(2);
+            var mission = StorySteps.SkipBriefing(game);
             StorySteps.DestroyAllEnemies();
 
             Assert.True(game.StepUntil(() => StorySteps.Field<bool>(mission, "CanAdvance")));
@@ -93,10 +90,7 @@ namespace Game.Tests
             StorySteps.JoinAtMainMenu(game);
             StorySteps.SaveSlot(0, 1, Options.DifficultyModes.Relaxed, 3, 2, 0);
             StorySteps.ContinueSlot(game, 0);
-            game.Press(game.Top, Keys.Y);
-            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
-            var mission = (StoryScreen)game.Top;
-            game.Step(2);
+            var mission = StorySteps.SkipBriefing(game);
 
             // Every ship is lost: the player dies with no spawn left.
             foreach (Player player in PlayerManager.PlayerList.Where(p => p != null))
@@ -282,6 +276,18 @@ namespace Game.Tests
             Choose(game, storyEntry);
             Assert.True(game.StepUntil(() => game.Top is T && game.Top.IsActive));
             Choose(game, "Savefile " + (slot + 1));
+        }
+
+        /// <summary>
+        /// Y on the briefing skips it: waits for the mission and lets it run two frames.
+        /// </summary>
+        public static StoryScreen SkipBriefing(GameFixture game)
+        {
+            game.Press(game.Top, Keys.Y);
+            Assert.True(game.StepUntil(() => game.Top is StoryScreen && game.Top.IsActive));
+            var mission = (StoryScreen)game.Top;
+            game.Step(2);
+            return mission;
         }
 
         /// <summary>
