@@ -17,8 +17,11 @@ namespace Game.Tests
             return AchievementManager.AchievementList.Single(a => a.achievementName == name);
         }
 
-        [Fact]
-        public void AHordeRecordUnlocksTheAchievementsWhoseTargetAndTeamSizeItMeetsOnce()
+        /// <summary>
+        /// A fresh data folder, the achievements unearned and the default high-score tables, which
+        /// the tracker reads. Returns the folder.
+        /// </summary>
+        static string FreshTables()
         {
             string folder = TestData.UseFreshDataFolder();
             if (SteamManager.Instance == null)
@@ -27,6 +30,13 @@ namespace Game.Tests
             }
             AchievementManager.InitializeAchievements();
             HighScoreManager.Initialize();
+            return folder;
+        }
+
+        [Fact]
+        public void AHordeRecordUnlocksTheAchievementsWhoseTargetAndTeamSizeItMeetsOnce()
+        {
+            string folder = FreshTables();
             try
             {
                 // 1 200 000 points by three players: enough for any team size, not for "no more
@@ -58,12 +68,7 @@ namespace Game.Tests
         [Fact]
         public void CombinedMedalsCountEveryMissionUpToTheLast()
         {
-            TestData.UseFreshDataFolder();
-            if (SteamManager.Instance == null)
-            {
-                SteamManager.Initialize(null);
-            }
-            AchievementManager.InitializeAchievements();
+            FreshTables();
             StoryValues.InitializeMedalPinArrays();
             try
             {
