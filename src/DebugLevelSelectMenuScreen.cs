@@ -227,12 +227,12 @@ namespace World_Destroyers
                 // The step goes through the enum's underlying value, so it can leave the 0..4
                 // range for a moment. The wrap below puts it back at the other end.
                 Options.CurrentDifficulty--;
-                Options.UpdateDifficulty();
 
                 if ((int)Options.CurrentDifficulty < 0)
                 {
                     Options.CurrentDifficulty = Options.DifficultyModes.Catastrophic;
                 }
+                Options.UpdateDifficulty();
                 // Entries are rebuilt after each difficulty change, which also applies the
                 // selection clamp.
                 SetAvailableLevels();
@@ -243,7 +243,6 @@ namespace World_Destroyers
             {
                 pressedRight = false;
                 Options.CurrentDifficulty++;
-                Options.UpdateDifficulty();
 
                 // The difficulty values run 0..4 here, from Relaxed to Catastrophic, wrapping at
                 // both ends.
@@ -251,6 +250,7 @@ namespace World_Destroyers
                 {
                     Options.CurrentDifficulty = Options.DifficultyModes.Relaxed;
                 }
+                Options.UpdateDifficulty();
 
                 SetAvailableLevels();
 
