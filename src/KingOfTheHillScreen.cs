@@ -219,6 +219,8 @@ namespace World_Destroyers
                         if (ScoreBoardManager.hasPlayerWon)
                         {
                             CurrentGameState = GameStates.GameOver;
+                            // The scoreboard is sorted by time, so the winner is its last entry.
+                            WinningPlayerName = ScoreBoardManager.ScoresList[ScoreBoardManager.ScoresList.Length - 1].Name;
                             // Restarting the timer on entry gives the winner screen its full 3000
                             // ms before CanQuit is set.
                             GameOverTimer = GameOverInterval;

@@ -202,6 +202,8 @@ namespace World_Destroyers
                         if (ScoreBoardManager.hasPlayerWon)
                         {
                             CurrentGameState = GameStates.GameOver;
+                            // The scoreboard is sorted by time, so the winner is its last entry.
+                            WinningPlayerName = ScoreBoardManager.ScoresList[ScoreBoardManager.ScoresList.Length - 1].Name;
                             // The timer is reset when the game ends, so the 3-second wait before
                             // quitting counts from the win.
                             GameOverTimer = GameOverInterval;
