@@ -33,7 +33,7 @@ namespace World_Destroyers
         {
             for (int i = 0; i < Options.numberOfWeapons; i++)
             {
-                WeaponFrequencyMenuEntry[i] = new MenuEntry(string.Empty, "");
+                WeaponFrequencyMenuEntry[i].Text = (Options.PowerUpType)i + ": " + Options.thisWeaponFreq[i];
             }
         }
     }
