@@ -610,42 +610,37 @@ namespace World_Destroyers
                         {
                             if (AvailableGunsList.Count > 0)
                             {
-                                // Each category pick here is uniform over the list entries, so a
-                                // type listed twice is twice as likely.
-                                int keyIndex = random.Next(0, AvailableGunsList.Count);
-                                newTypeInt = AvailableGunsList[keyIndex].Type;
+                                // Each category pick here follows the entries' weights, so a type
+                                // set to Lots comes four times as often as one set to Few.
+                                newTypeInt = PickByWeight(AvailableGunsList);
                             }
                         }
                         else if (PowerupRotationList[RotationCounter] == "lasers")
                         {
                             if (AvailableLasersList.Count > 0)
                             {
-                                int keyIndex = random.Next(0, AvailableLasersList.Count);
-                                newTypeInt = AvailableLasersList[keyIndex].Type;
+                                newTypeInt = PickByWeight(AvailableLasersList);
                             }
                         }
                         else if (PowerupRotationList[RotationCounter] == "missiles")
                         {
                             if (AvailableMissilesList.Count > 0)
                             {
-                                int keyIndex = random.Next(0, AvailableMissilesList.Count);
-                                newTypeInt = AvailableMissilesList[keyIndex].Type;
+                                newTypeInt = PickByWeight(AvailableMissilesList);
                             }
                         }
                         else if (PowerupRotationList[RotationCounter] == "traps")
                         {
                             if (AvailableTrapsList.Count > 0)
                             {
-                                int keyIndex = random.Next(0, AvailableTrapsList.Count);
-                                newTypeInt = AvailableTrapsList[keyIndex].Type;
+                                newTypeInt = PickByWeight(AvailableTrapsList);
                             }
                         }
                         else if (PowerupRotationList[RotationCounter] == "supers")
                         {
                             if (AvailableSupersList.Count > 0)
                             {
-                                int keyIndex = random.Next(0, AvailableSupersList.Count);
-                                newTypeInt = AvailableSupersList[keyIndex].Type;
+                                newTypeInt = PickByWeight(AvailableSupersList);
                             }
                         }
 
@@ -673,6 +668,23 @@ namespace World_Destroyers
 
                 healthCounter += healthRatio;
             }
+        }
+
+        /// <summary>
+        /// Picks a type from the list with a chance in proportion to its entry's Weight.
+        /// </summary>
+        private static int PickByWeight(List<PowerUpToken> tokens)
+        {
+            int roll = random.Next(0, tokens.Sum(t => t.Weight));
+            foreach (PowerUpToken token in tokens)
+            {
+                roll -= token.Weight;
+                if (roll < 0)
+                {
+                    return token.Type;
+                }
+            }
+            return tokens[tokens.Count - 1].Type;
         }
 
         private static void CheckPowerupDeploymentsStory(GameTime gameTime)

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using World_Destroyers;
@@ -87,6 +90,40 @@ namespace Game.Tests
             ModeSteps.GiveKeyboardTo(game, "Player1");
             Assert.Equal(1, Options.NumberOfPlayers);
             Assert.Equal(0, Options.IsKeyboardMouseEnabled);
+        }
+
+        [Fact]
+        public void BattlePickupsComeAsOftenAsTheWeaponsSetSays()
+        {
+            var menu = ModeSteps.MainMenuWithPlayerOne(game);
+            game.Choose(menu, "Arcade");
+            game.Choose(ModeSteps.Reach<ArcadeMenuScreen>(game), "Battle");
+            var battleMenu = ModeSteps.Reach<BattleMenuScreen>(game);
+            game.Select(battleMenu, "Game: Battle Royal");
+            // Guns Only sets the machine gun to Lots, the gatling gun to Some and the third gun to Few.
+            game.Select(battleMenu, "Weapons Set: Guns Only");
+
+            // A battle sets up its pickups and then deploys one each time the timer runs out.
+            PowerUpManager.Initialize();
+            Type manager = typeof(PowerUpManager);
+            MethodInfo deploy = manager.GetMethod("CheckPowerupDeploymentsDM", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo timer = manager.GetField("PowerUpDeployTimer", BindingFlags.Static | BindingFlags.NonPublic);
+            var pickups = (List<PowerUp>)manager.GetField("PowerupList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var deployed = new int[Options.numberOfWeapons];
+            for (int i = 0; i < 300; i++)
+            {
+                pickups.Clear();
+                timer.SetValue(null, 0f);
+                deploy.Invoke(null, new object[] { new GameTime() });
+                deployed[pickups.Single().PowerUpType]++;
+            }
+            pickups.Clear();
+            Assert.True(deployed[(int)Weapon.Types.MG] > 2 * deployed[(int)Weapon.Types.SpreadGun],
+                        "machine guns " + deployed[(int)Weapon.Types.MG] + ", spread guns " + deployed[(int)Weapon.Types.SpreadGun]);
+
+            game.Press(battleMenu, Keys.Escape);
+            game.Press(ModeSteps.Reach<ArcadeMenuScreen>(game), Keys.Escape);
+            ModeSteps.Reach<MainMenuScreen>(game);
         }
     }
     /// <summary>
